@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+
+public class HCActionDeactivate : HCAction<GameObject>
+{
+    public HCActionDeactivate() : base("Deactivate") { }
+
+    /// <summary>
+    /// Finishes on the first tick. A null target is skipped.
+    /// </summary>
+    public override bool Tick(GameObject target, float timeElapsed, float timeNeeded)
+    {
+        try
+        {
+            this.Initialize(target);
+            if (target != null)
+            {
+                target.SetActive(false);
+            }
+            return true;
+        }
+        catch (Exception ex)
+        {
+            Log.InfoServer("Exception in HCActionDeactivate " + actionName + ". Msg: " + ex.Message + " at " + ex.StackTrace);
+            // An exception is logged and the action still counts as finished, so a sequence is not
+            // held up.
+            return true;
+        }
+
+    }
+};

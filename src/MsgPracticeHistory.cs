@@ -1,0 +1,122 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public class MsgPracticeHistory : MessageFormBuilderHC<MessageForm>
+{
+	public long expiresMillis;
+
+    public MsgPracticeHistory() { }
+	public PracticeSnapshot matchSnapshot
+	{
+		get; set;
+	}
+
+	public CycleRecap[] cycleRecaps
+	{
+		get; set;
+	}
+
+	public CycleRecap lastRecap
+	{
+		get {
+			// Throws when cycleRecaps is empty.
+			return cycleRecaps[cycleRecaps.Length - 1];
+		}
+	}
+
+    public override MessageForm MakeMessageForm()
+    {
+        try
+        {
+			Element body = BuildBase("Practice History", "Hand History");
+			
+			// cycleRecaps must be non-null; an empty array yields a list with only Back.
+			if (cycleRecaps.Length > 0)
+			{
+				for (int cIndex = 0; cIndex < cycleRecaps.Length; cIndex++)
+				{
+					Element row = AddListRow("Cycle Row").
+						Configure(
+						Configurations.verticalChildAlignMiddleCenter,
+						Configurations.activateImage);
+
+					PracticeSnapshot m = matchSnapshot;
+
+					PanelElement centerPanel = new HCPanel("Center Panel", row).panel.
+						Configure(Configurations.thirdRowWidth,
+						Configurations.recapCenterPanelLayout).
+						Configure("noImage");
+
+					PanelElement normalPanel = new HCPanel("Normal Panel", centerPanel).panel.
+						Configure(Configurations.recapNormalPanelLayout).
+						Configure("noImage");
+
+					// Created for layout only; nothing is added to it.
+					PanelElement extraPanel = new HCPanel("Extra Panel", centerPanel).panel.
+						Configure(Configurations.recapExtraPanelLayout).
+						Configure("noImage");
+
+					PanelElement cardsPanel = new HCPanel("Cards Panel", normalPanel).panel.
+						Configure(Configurations.verticalChildAlignMiddleCenter,
+							Configurations.recapCardsPanelLayout).
+						Configure("noImage");
+
+					CycleRecap clp = cycleRecaps[cIndex];
+					CompetitorPlace pl = clp.HomePlace();
+					// Hidden-cam replay is offered only once the match has no more hands or is
+					// inactive; the value is the same for every row.
+					bool canHiddenCam = (!matchSnapshot.moreHandsToPlay || !matchSnapshot.active);
+
+					string netStr = Utils.FormatWithSign(pl.net);
+
+					// cycleNum is zero-based and shown one-based: cycleNum 0 shows "Hand 1", with
+					// the signed net below.
+					new HCText("Hand Number", cardsPanel, "Hand " + (clp.cycleNum + 1).ToString() + "\n" + netStr, 300).
+						text.Configure(Configurations.textAlignCenter);
+
+					PanelElement holeSet = new HCPanel("Hole Cards", cardsPanel).panel.
+						Configure(Configurations.cardHistoryGridSize).Configure("noImage");
+					// Expects at least two hole cards in the hand.
+					new HCImage("Hole 0", holeSet, clp.hand.hole[0]);
+					new HCImage("Hole 1", holeSet, clp.hand.hole[1]);
+
+					string buttonText = string.Empty;
+					UnityAction detailButtonAction = null;
+					// Replay identity comes from the player's finish record, the series id and
+					// this hand's cycle number.
+					ReplayId repId = new ReplayId(m.finish.playerId, m.series.id, clp.cycleNum,
+							m.finish.user.fbId, m.finish.user.team.id, pl.net, null, null);
+					// Declared inside the loop, so each button's lambda replays its own hand.
+					ReplayDirector rd = new ReplayDirector(repId, null, true);
+                    buttonText = ((canHiddenCam ? "Hidden Cam\n" : string.Empty) + "Replay");
+                    detailButtonAction = () =>
+                    Singleton<Dispatcher>.i.ReplayHandFromOutsideTable(rd.toJson(), false, canHiddenCam);
+
+					var detailButton = (ButtonElement) new HCButton(
+						"Hand Detail Button", cardsPanel,
+						buttonText, detailButtonAction).button.
+						Configure(Configurations.tallFormItemButtonSize).
+						Configure("formItemButtonStyle");
+					detailButton.label.Configure("formItemButtonFont");
+
+				}
+			}
+
+			AddActionButton("Back", () => form.DoOkay());
+
+			Configure(form.DoOkay);
+			SingletonSerialize<WindowAdorner>.i.Adopt(this.window.gameObject, "formSet");
+			AttachVerticalScrollbar();
+
+			return form;
+		}
+		catch (System.Exception e)
+		{
+			if (this.formGO != null)
+			{
+				Object.Destroy(this.formGO);
+			}
+			throw e;
+		}
+	}
+}
