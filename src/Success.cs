@@ -1,5 +1,6 @@
 using JsonFx.Json;
 using UnityEngine;
+using SuccessHdlr = Api.SuccessHdlr;
 
 /// <summary>
 /// Handlers that turn server JSON replies into screens, settings or purchases.

@@ -1,5 +1,7 @@
 using System.Collections;
 using UnityEngine;
+using SuccessHdlr = Api.SuccessHdlr;
+using FailureHdlr = Api.FailureHdlr;
 
 public class WebService {
 

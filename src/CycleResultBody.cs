@@ -1,0 +1,9 @@
+/// <summary>
+/// The updated hand (CycleResultWrapper.resultBody).
+/// </summary>
+public class CycleResultBody {
+	public HoldemCycle cycle;
+
+	public CycleResultBody() {
+	}
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The reply to a sign-in (Success.loginToResumeOrLobby).
+/// </summary>
+public class LoginResult {
+	public int resultCode;
+	public LoginBody resultBody;
+
+	public LoginResult() {
+	}
+}
