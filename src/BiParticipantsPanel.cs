@@ -21,16 +21,16 @@ public class BiParticipantsPanel {
     public PanelElement awayPhotoBlock { get; protected set; }
 
     public BiParticipantsPanel(Element parent) {
-        participantsPanel = new HCPanel("BiParticipants Panel", parent)
+        participantsPanel = (PanelElement)new HCPanel("BiParticipants Panel", parent)
                 .Horizontal()
                 .Configure(Configurations.embeddedRowWidth);
 
-        homePanel = new HCPanel("Home Panel", participantsPanel)
+        homePanel = (PanelElement)new HCPanel("Home Panel", participantsPanel)
                 .Vertical()
                 .Configure(Configurations.thirdRowWidth)
                 .Configure("goldOutlineImage");
 
-        homePhoto = new HCPanel("Home Photo", homePanel)
+        homePhoto = (PanelElement)new HCPanel("Home Photo", homePanel)
                 .Vertical()
                 .Configure(Configurations.topStretch, 
                     Configurations.normalVerticalPaddingSpacing, 
@@ -47,12 +47,12 @@ public class BiParticipantsPanel {
 
         // The away side mirrors the home side's configuration. Change both together to keep the
         // two columns matching.
-        awayPanel = new HCPanel("Away Panel", participantsPanel)
+        awayPanel = (PanelElement)new HCPanel("Away Panel", participantsPanel)
                 .Vertical()
                 .Configure(Configurations.thirdRowWidth)
                 .Configure("goldOutlineImage");
 
-        awayPhoto = new HCPanel("Away Photo", awayPanel)
+        awayPhoto = (PanelElement)new HCPanel("Away Photo", awayPanel)
                 .Vertical()
                 .Configure(Configurations.topStretch, 
                     Configurations.normalVerticalPaddingSpacing, 

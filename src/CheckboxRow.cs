@@ -8,10 +8,10 @@ public class CheckboxRow {
     public CheckboxRow(string name, Element parent, string msg) {
         // The row uses the embedded row width, while the two cells take their widths from the
         // checkbox left and right sizes.
-        RowElement row = new HCRow(name, parent, true).row
+        RowElement row = (RowElement)new HCRow(name, parent, true).row
             .Configure(Configurations.inputCheckboxRowSpacing, Configurations.dualDisplayRowHeight, Configurations.embeddedRowWidth);
 
-        left = new HCEmpty(name + " Left", row).empty
+        left = (EmptyElement)new HCEmpty(name + " Left", row).empty
             .Configure(Configurations.inputCheckboxLeftSize);
 
         leftLabel = (TextElement)new HCText(name + " Left Label", left, msg, 300).text
@@ -19,7 +19,7 @@ public class CheckboxRow {
             .Configure("displayLabelFont");
 
         // The right cell carries the bare row name, while the other children get suffixed names.
-        right = new HCEmpty(name, row).empty
+        right = (EmptyElement)new HCEmpty(name, row).empty
             .Configure(Configurations.inputCheckboxRightSize);
 
         rightCheck = new HCCheckmark(name + " Right Check", right).checkmark;

@@ -42,21 +42,21 @@ public class MsgPracticeHistory : MessageFormBuilderHC<MessageForm>
 
 					PracticeSnapshot m = matchSnapshot;
 
-					PanelElement centerPanel = new HCPanel("Center Panel", row).panel.
+					PanelElement centerPanel = (PanelElement)new HCPanel("Center Panel", row).panel.
 						Configure(Configurations.thirdRowWidth,
 						Configurations.recapCenterPanelLayout).
 						Configure("noImage");
 
-					PanelElement normalPanel = new HCPanel("Normal Panel", centerPanel).panel.
+					PanelElement normalPanel = (PanelElement)new HCPanel("Normal Panel", centerPanel).panel.
 						Configure(Configurations.recapNormalPanelLayout).
 						Configure("noImage");
 
 					// Created for layout only; nothing is added to it.
-					PanelElement extraPanel = new HCPanel("Extra Panel", centerPanel).panel.
+					PanelElement extraPanel = (PanelElement)new HCPanel("Extra Panel", centerPanel).panel.
 						Configure(Configurations.recapExtraPanelLayout).
 						Configure("noImage");
 
-					PanelElement cardsPanel = new HCPanel("Cards Panel", normalPanel).panel.
+					PanelElement cardsPanel = (PanelElement)new HCPanel("Cards Panel", normalPanel).panel.
 						Configure(Configurations.verticalChildAlignMiddleCenter,
 							Configurations.recapCardsPanelLayout).
 						Configure("noImage");
@@ -74,7 +74,7 @@ public class MsgPracticeHistory : MessageFormBuilderHC<MessageForm>
 					new HCText("Hand Number", cardsPanel, "Hand " + (clp.cycleNum + 1).ToString() + "\n" + netStr, 300).
 						text.Configure(Configurations.textAlignCenter);
 
-					PanelElement holeSet = new HCPanel("Hole Cards", cardsPanel).panel.
+					PanelElement holeSet = (PanelElement)new HCPanel("Hole Cards", cardsPanel).panel.
 						Configure(Configurations.cardHistoryGridSize).Configure("noImage");
 					// Expects at least two hole cards in the hand.
 					new HCImage("Hole 0", holeSet, clp.hand.hole[0]);

@@ -30,11 +30,11 @@ public class OfferManager : MonoBehaviour
     if(!initialized) {
       elem = offerList.gameObject.AddComponent<Element>();
 
-      title = new HCText("Offer Title", elem, string.Empty, 300).text.Configure("overlayTextTitleFont");
+      title = (TextElement)new HCText("Offer Title", elem, string.Empty, 300).text.Configure("overlayTextTitleFont");
       
-      body = new HCText("Offer Body", elem, string.Empty, 300).text.Configure("overlayTextModerateFont");
+      body = (TextElement)new HCText("Offer Body", elem, string.Empty, 300).text.Configure("overlayTextModerateFont");
       
-      footnote = new HCText("Offer Footnote", elem, string.Empty, 300).text.Configure("overlayTextFootnoteFont");
+      footnote = (TextElement)new HCText("Offer Footnote", elem, string.Empty, 300).text.Configure("overlayTextFootnoteFont");
 
       initialized = true;
     }

@@ -13,7 +13,7 @@ public class PhotoBlock {
 	public TextElement caption { get; protected set; }
 	public PhotoElement photo { get; protected set; }
 
-	public PhotoBlock(Element container, string superTitleMsg, string titleMsg, string fbId, string captionMsg, string buttonText = "", UnityEngine.Events.UnityAction buttonAction = null) {
+	public PhotoBlock(Element container, string superTitleMsg, string titleMsg, string fbId = "", string captionMsg = "", string buttonText = "", UnityEngine.Events.UnityAction buttonAction = null) {
 		// The button is only made when an action is given; otherwise button stays null.
 		if (buttonAction != null) {
 			button = (ButtonElement)new HCButton("Photo Button", container, buttonText, buttonAction).button.

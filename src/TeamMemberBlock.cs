@@ -19,7 +19,7 @@ public class TeamMemberBlock {
         if (buttonAction != null) {
             // The button is only created when an action is given, so button stays null otherwise
             // and callers must check it.
-            button = new HCButton("Team Member Button", container, buttonText, buttonAction).button.Configure(Configurations.photoBlockButtonSize).Configure("formItemButtonStyle");
+            button = (ButtonElement)new HCButton("Team Member Button", container, buttonText, buttonAction).button.Configure(Configurations.photoBlockButtonSize).Configure("formItemButtonStyle");
             button.label.Configure("formItemButtonFont");
         }
 
@@ -34,11 +34,11 @@ public class TeamMemberBlock {
         // An empty message skips the text element, leaving superTitle null; the super block panel
         // is still created either way.
         if (superTitleMsg != string.Empty) {
-            superTitle = new HCText("Super Title", superBlock, superTitleMsg, 300).text.Configure(Configurations.textAlignCenter);
+            superTitle = (TextElement)new HCText("Super Title", superBlock, superTitleMsg, 300).text.Configure(Configurations.textAlignCenter);
         }
 
         // -- image
-        image = new HCImage("Team Image", dataBlock).image.Configure(Configurations.teamBlockImageSize);
+        image = (ImageElement)new HCImage("Team Image", dataBlock).image.Configure(Configurations.teamBlockImageSize);
         // A negative teamId hides the image rather than loading a sprite, so "small-" plus a
         // negative id is never requested.
         if (teamId >= 0) {
@@ -53,12 +53,12 @@ public class TeamMemberBlock {
         // Title and caption are each skipped on an empty string, so either property can be null
         // while the sub block still exists.
         if (titleMsg != string.Empty) {
-            title = new HCText("Title", titleBlock, titleMsg, 300).text.
+            title = (TextElement)new HCText("Title", titleBlock, titleMsg, 300).text.
                 Configure(Configurations.textAlignCenter).
                 Configure("photoTitleFont");
         }
         if (captionMsg != string.Empty) {
-            caption = new HCText("Caption", titleBlock, captionMsg, 300).text.
+            caption = (TextElement)new HCText("Caption", titleBlock, captionMsg, 300).text.
                 Configure(Configurations.textAlignCenter).
                 Configure("photoCaptionFont");
         }

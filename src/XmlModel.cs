@@ -17,21 +17,21 @@ public class InterBonusRecap : Interstitial
 	
 	public override void ExtendForm<T>(MessageFormBuilderHC<T> fb, Element container)
 	{
-		Element row = new HCRow(name: "Inter Bonus Recap Row", container: container, horizontal: false).row;
+		Element row = new HCRow("Inter Bonus Recap Row", container, false).row;
 
-        new HCText(name: "Bonus Description", container: row, text: bonus.shortDesc, width: 300).text
-			.Configure(configs: new List<Configer>() {Configurations.textItemMessageWidth, Configurations.textAlignCenter})
-			.Configure(name: "formTextMajorFont");
+        new HCText("Bonus Description", row, bonus.shortDesc, 300).text
+			.Configure(Configurations.textItemMessageWidth, Configurations.textAlignCenter)
+			.Configure("formTextMajorFont");
 
-        new HCText(name: "Bonus Recap", container: row, text: bonus.recapBody, width: 300).text
-			.Configure(configs: new List<Configer>() {Configurations.textItemMessageWidth, Configurations.textAlignCenter})
-			.Configure(name: "formTextModerateFont");
+        new HCText("Bonus Recap", row, bonus.recapBody, 300).text
+			.Configure(Configurations.textItemMessageWidth, Configurations.textAlignCenter)
+			.Configure("formTextModerateFont");
 		
         // The footnote is optional and is drawn smaller than the other bonus text.
         if (bonus.footnote != null && bonus.footnote != String.Empty) {
-        	new HCText(name: "Offer Footnote", container: row, text: "<size=85%>" + bonus.footnote + "</size>", width: 300).text
-				.Configure(configs: new List<Configer>() {Configurations.textItemMessageWidth, Configurations.textAlignCenter})
-				.Configure(name: "formTextNormalFont");
+        	new HCText("Offer Footnote", row, "<size=85%>" + bonus.footnote + "</size>", 300).text
+				.Configure(Configurations.textItemMessageWidth, Configurations.textAlignCenter)
+				.Configure("formTextNormalFont");
         }
 	}
 }
@@ -57,11 +57,11 @@ public class InterChipStatus : Interstitial
             if (nextSmallBlind != SingletonViewBase<Table>.i.latestCycle.currSmallBlind ||
                 nextBigBlind != SingletonViewBase<Table>.i.latestCycle.currBigBlind)
             {
-                Element blindRow = new HCRow(name: "Blinds Row", container: container, horizontal: false).row
-                    .Configure(configs: new List<Configer>() {Configurations.compactVerticalPaddingSpacing});
-                new HCText(name: "Blinds", container: blindRow, text: "<color=#febc00>Blinds Going Up To " + 
-                        Utils.Romanize(nextSmallBlind) + " And " + Utils.Romanize(nextBigBlind), width: 300).text
-                    .Configure(configs: new List<Configer>() { Configurations.textAlignCenter });
+                Element blindRow = new HCRow("Blinds Row", container, false).row
+                    .Configure(Configurations.compactVerticalPaddingSpacing);
+                new HCText("Blinds", blindRow, "<color=#febc00>Blinds Going Up To " + 
+                        Utils.Romanize(nextSmallBlind) + " And " + Utils.Romanize(nextBigBlind), 300).text
+                    .Configure(Configurations.textAlignCenter);
             } 
 		}
 		
@@ -69,8 +69,8 @@ public class InterChipStatus : Interstitial
 		// with a closing one.
 		foreach (ChipStatus status in statuses) {
 			
-			Element row = new HCRow(name: "Inter Chip Status Row", container: container, horizontal: false).row
-				.Configure(configs: new List<Configer>() {Configurations.compactVerticalPaddingSpacing});
+			Element row = new HCRow("Inter Chip Status Row", container, false).row
+				.Configure(Configurations.compactVerticalPaddingSpacing);
 			
 			string colorString = status.isUser ? "<color=white>" : string.Empty;
 			
@@ -82,8 +82,8 @@ public class InterChipStatus : Interstitial
 				s = colorString + "#" + status.place.ToString() + " " + status.name + " With " + Utils.FormatWithSign(status.netStack) + " Net</color>";
 			}
 	
-	        new HCText(name: "Status", container: row, text: s, width: 300).text
-				.Configure(configs: new List<Configer>() {Configurations.textAlignCenter});
+	        new HCText("Status", row, s, 300).text
+				.Configure(Configurations.textAlignCenter);
 		}
 	}
 }
@@ -102,8 +102,8 @@ public class InterEliminationFinished : Interstitial
 	
 	public override void ExtendForm<T>(MessageFormBuilderHC<T> fb, Element container)
 	{
-		Element row = new HCRow(name: "Inter Match Finished Row", container: container, horizontal: false).row
-			.Configure(configs: new List<Configer>() {Configurations.tallVerticalSpacing});
+		Element row = new HCRow("Inter Match Finished Row", container, false).row
+			.Configure(Configurations.tallVerticalSpacing);
 		
 		// Winners and paid finishers get enlarged white text. The same condition picks the window
 		// style at the end.
@@ -117,16 +117,16 @@ public class InterEliminationFinished : Interstitial
 									  " Gold Coins" + closeFontTag + "\n\n" :
 					 "\n\n");
 		
-        new HCText(name: "Finished Msg", container: row, text: s, width: 300).text
-			.Configure(configs: new List<Configer>() {Configurations.textAlignCenter});
+        new HCText("Finished Msg", row, s, 300).text
+			.Configure(Configurations.textAlignCenter);
 		
-		Element buttonRow = new HCRow(name: "New Match Row", container: row, horizontal: true).row
-			.Configure(configs: new List<Configer>() {Configurations.horizontalNoForceWidth});
-		ButtonElement b = (ButtonElement) new HCButton(name: "New Button", container: buttonRow, label: "Another Match!", 
-			action: () => Singleton<Dispatcher>.i.Lobby(animate: false)).button
-			.Configure(configs: new List<Configer>() {Configurations.largeFormItemButtonSize})
-			.Configure(name: "formItemButtonStyle");
-		b.label.Configure(name: "formItemButtonFont");
+		Element buttonRow = new HCRow("New Match Row", row, true).row
+			.Configure(Configurations.horizontalNoForceWidth);
+		ButtonElement b = (ButtonElement) new HCButton("New Button", buttonRow, "Another Match!", 
+			() => Singleton<Dispatcher>.i.Lobby()).button
+			.Configure(Configurations.largeFormItemButtonSize)
+			.Configure("formItemButtonStyle");
+		b.label.Configure("formItemButtonFont");
 		
 		if (recruitEnabled) {
 	        // In the editor the recruit button is shown even without Facebook, so the layout can
@@ -134,11 +134,11 @@ public class InterEliminationFinished : Interstitial
 	        if (FB.IsInitialized || Config.onEditor) {
 	           	// Rather than being facebook specific, we don't want to show this button if there is no Facebook
 				
-				b = (ButtonElement) new HCButton(name: "Msg Button", container: buttonRow, label: User.gs.recruitInfoButton, 
-					action: () => Singleton<Dispatcher>.i.ExplainRecruit()).button
-						.Configure(configs: new List<Configer>() {Configurations.largeFormItemButtonSize})
-						.Configure(name: "formItemButtonStyle");
-				b.label.Configure(name: "formItemButtonFont");
+				b = (ButtonElement) new HCButton("Msg Button", buttonRow, User.gs.recruitInfoButton, 
+					() => Singleton<Dispatcher>.i.ExplainRecruit()).button
+						.Configure(Configurations.largeFormItemButtonSize)
+						.Configure("formItemButtonStyle");
+				b.label.Configure("formItemButtonFont");
 			} else {
 				Log.InfoServer("We skipped recruitment in InterMatchFinished because Facebook is not initialized");
 			}
@@ -165,19 +165,19 @@ public class InterEliminationWelcome : Interstitial
 	
 	public override void ExtendForm<T>(MessageFormBuilderHC<T> fb, Element container)
 	{
-		Element row = new HCRow(name: "Inter Chip Match Welcome Row", container: container, horizontal: false).row;
+		Element row = new HCRow("Inter Chip Match Welcome Row", container, false).row;
 		
 		// The stakes line is hidden for matches with no prize pool.
 		if (snapshot.prizePool > 0) {
 			string valueDesc = "Betting To Win " + Utils.FormatPositiveNumber(snapshot.prizePool) + " Gold Coins";
-            new HCText(name: "Match Stakes", container: row, text: valueDesc, width: 300).text
-                .Configure(name: "formTextMajorFont");
+            new HCText("Match Stakes", row, valueDesc, 300).text
+                .Configure("formTextMajorFont");
 		}
 		
 		// Compared only to the empty string, so a null addlMsg still adds a text row.
 		if (addlMsg != string.Empty) {
-            new HCText(name: "Match Msg", container: row, text: addlMsg, width: 300).text
-                .Configure(name: "formTextModerateFont");
+            new HCText("Match Msg", row, addlMsg, 300).text
+                .Configure("formTextModerateFont");
 		}
 	}
 }
@@ -194,12 +194,12 @@ public class InterInvite : Interstitial
 	
 	public override void ExtendForm<T>(MessageFormBuilderHC<T> fb, Element container)
 	{
-		Element row = new HCRow(name: "Inter Share Row", container: container, horizontal: false).row;
+		Element row = new HCRow("Inter Share Row", container, false).row;
 		
-        new HCText(name: "Invite Msg", container: row, text: User.gs.inviteMsg, width: 300).text
-			.Configure(configs: new List<Configer>() {Configurations.textAlignCenter});
+        new HCText("Invite Msg", row, User.gs.inviteMsg, 300).text
+			.Configure(Configurations.textAlignCenter);
 		
-        ButtonElement b = (ButtonElement) new HCButton(name: "Add Friends", container: row, label: User.gs.inviteButton, action: () => {
+        ButtonElement b = (ButtonElement) new HCButton("Add Friends", row, User.gs.inviteButton, () => {
             // Guard against re-entry: while the curtain is up, another invite or share is already
             // in progress, so taps are ignored.
             if(!SceneMgr.curtainUp){
@@ -207,10 +207,10 @@ public class InterInvite : Interstitial
 				SingletonViewBase<THS>.i.launcher.RequireLogin();
 				SingletonViewBase<THS>.i.StartCoroutine(Singleton<DispatcherFB>.i.Invite(series, player));
             }
-        }).button.Configure(configs: new List<Configer>() {Configurations.largeFormItemButtonSize, Configurations.middleCenter})
-			.Configure(name: "formItemButtonStyle");
+        }).button.Configure(Configurations.largeFormItemButtonSize, Configurations.middleCenter)
+			.Configure("formItemButtonStyle");
 	
-        b.label.Configure(name: "formItemButtonFont");
+        b.label.Configure("formItemButtonFont");
 	}
 }
 
@@ -230,8 +230,8 @@ public class InterMatchFinished : Interstitial
 	
 	public override void ExtendForm<T>(MessageFormBuilderHC<T> fb, Element container)
 	{
-		Element row = new HCRow(name: "Inter Match Finished Row", container: container, horizontal: false).row
-			.Configure(configs: new List<Configer>() {Configurations.tallVerticalSpacing});
+		Element row = new HCRow("Inter Match Finished Row", container, false).row
+			.Configure(Configurations.tallVerticalSpacing);
 		
 		// Only elimination matches, type 4, show a finishing place and payout.
 		if (matchType.id == 4) {
@@ -244,33 +244,33 @@ public class InterMatchFinished : Interstitial
 										  " Gold Coins" + closeFontTag + "\n\n" :
 						 "\n\n");
 			
-	        new HCText(name: "Finished Msg", container: row, text: s, width: 300).text
-				.Configure(configs: new List<Configer>() {Configurations.textAlignCenter});
+	        new HCText("Finished Msg", row, s, 300).text
+				.Configure(Configurations.textAlignCenter);
 		}
 		
 		// Compared only to the empty string, so a null addlMsg still adds a text row.
 		if (addlMsg != string.Empty) {
-            new HCText(name: "Addl Msg", container: row, text: addlMsg, width: 300).text
-				.Configure(name: "formTextModerateFont");
+            new HCText("Addl Msg", row, addlMsg, 300).text
+				.Configure("formTextModerateFont");
 		}
 		
-		Element buttonRow = new HCRow(name: "New Match Row", container: row, horizontal: true).row
-			.Configure(configs: new List<Configer>() {Configurations.horizontalNoForceWidth});
-		ButtonElement b = (ButtonElement) new HCButton(name: "New Button", container: buttonRow, label: "Another Match!", 
-			action: () => Singleton<Dispatcher>.i.Lobby(animate: false)).button
-			.Configure(configs: new List<Configer>() {Configurations.largeFormItemButtonSize})
-			.Configure(name: "formItemButtonStyle");
-		b.label.Configure(name: "formItemButtonFont");
+		Element buttonRow = new HCRow("New Match Row", row, true).row
+			.Configure(Configurations.horizontalNoForceWidth);
+		ButtonElement b = (ButtonElement) new HCButton("New Button", buttonRow, "Another Match!", 
+			() => Singleton<Dispatcher>.i.Lobby()).button
+			.Configure(Configurations.largeFormItemButtonSize)
+			.Configure("formItemButtonStyle");
+		b.label.Configure("formItemButtonFont");
 		
 		if (recruitEnabled) {
 	        if (FB.IsInitialized || Config.onEditor) {
 	           	// Rather than being facebook specific, we don't want to show this button if there is no Facebook
 				
-				b = (ButtonElement) new HCButton(name: "Msg Button", container: buttonRow, label: User.gs.recruitInfoButton, 
-					action: () => Singleton<Dispatcher>.i.ExplainRecruit()).button
-						.Configure(configs: new List<Configer>() {Configurations.largeFormItemButtonSize})
-						.Configure(name: "formItemButtonStyle");
-				b.label.Configure(name: "formItemButtonFont");
+				b = (ButtonElement) new HCButton("Msg Button", buttonRow, User.gs.recruitInfoButton, 
+					() => Singleton<Dispatcher>.i.ExplainRecruit()).button
+						.Configure(Configurations.largeFormItemButtonSize)
+						.Configure("formItemButtonStyle");
+				b.label.Configure("formItemButtonFont");
 			} else {
 				Log.InfoServer("We skipped recruitment in InterMatchFinished because Facebook is not initialized");
 			}
@@ -300,26 +300,26 @@ public class InterMatchWelcome : Interstitial
 	
 	public override void ExtendForm<T>(MessageFormBuilderHC<T> fb, Element container)
 	{
-		Element row = new HCRow(name: "Inter Match Welcome Row", container: container, horizontal: false).row;
+		Element row = new HCRow("Inter Match Welcome Row", container, false).row;
 		
 		if (prizePool > 0) {
 			string valueDesc = "Betting To Win " + Utils.FormatPositiveNumber(prizePool) + " Gold Coins";
-            new HCText(name: "Match Stakes", container: row, text: valueDesc, width: 300).text
-                .Configure(name: "formTextMajorFont");
+            new HCText("Match Stakes", row, valueDesc, 300).text
+                .Configure("formTextMajorFont");
 		}
 		
 		// A length of 0 means there is no fixed hand count to show.
 		if (matchType.length > 0) {
 			string s = matchType.length + " Hands";
-            new HCText(name: "Match Hands", container: row, text: s, width: 300).text
-                .Configure(name: "formTextModerateFont");
+            new HCText("Match Hands", row, s, 300).text
+                .Configure("formTextModerateFont");
 		}
 		
-        new HCText(name: "Match Complete By", container: row, text: "Play Until " + Utils.FormatTime(expiresMillis, false), width: 300);
+        new HCText("Match Complete By", row, "Play Until " + Utils.FormatTime(expiresMillis, false), 300);
 		
 		if (addlMsg != string.Empty) {
-            new HCText(name: "Match Msg", container: row, text: addlMsg, width: 300).text
-                .Configure(name: "formTextModerateFont");
+            new HCText("Match Msg", row, addlMsg, 300).text
+                .Configure("formTextModerateFont");
 		}
 	}
 }
@@ -363,14 +363,14 @@ public class InterNews : Interstitial
 	
 	public override void ExtendForm<T>(MessageFormBuilderHC<T> fb, Element container)
 	{
-        Element row = new HCRow(name: "Inter News Row", container: container, horizontal: false).row;
+        Element row = new HCRow("Inter News Row", container, false).row;
 		
-        new TextRow(name: "News Title", container: row, text: channelText).text
-			.Configure(name: "interHeadlineFont");
+        new TextRow("News Title", row, channelText).text
+			.Configure("interHeadlineFont");
 		
-		PanelElement dataContainer = (PanelElement) new HCPanel(name: "News Data", container: row).panel
-			.Configure(configs: new List<Configer>() {Configurations.normalHorizontalPaddingSpacing, Configurations.horizontalNoForce, Configurations.fullRowWidth})
-			.Configure(name: "noImage");
+		PanelElement dataContainer = (PanelElement) new HCPanel("News Data", row).panel
+			.Configure(Configurations.normalHorizontalPaddingSpacing, Configurations.horizontalNoForce, Configurations.fullRowWidth)
+			.Configure("noImage");
 			
 		// Code 2 gets a replay button and code 1 a congratulate button only when allowed. Any
 		// other code shows text only.
@@ -383,15 +383,15 @@ public class InterNews : Interstitial
 			dir.commentate = true;
 			dir.hiddenCamMode = true;
 			
-			new HCButton(name: "News Button", container: dataContainer, label: String.Empty, action: () => 
+			new HCButton("News Button", dataContainer, String.Empty, () => 
 				Singleton<Dispatcher>.i.ReplayHandFromOutsideTable(replayId, dir)).button
-					.Configure(configs: new List<Configer>() {Configurations.interstitialIconButtonSize, Configurations.inflexible})
+					.Configure(Configurations.interstitialIconButtonSize, Configurations.inflexible)
 					.Configure("rewindIcon", "interstitialIconButtonStyle");
 		} else if (news.code == 1 && news.canCongratulate) {
 			// A null or empty server text falls back to a generic congratulation.
 			string msg = news.congratulatoryText != null && news.congratulatoryText != String.Empty ? news.congratulatoryText : "Congratulations!";
-			iconButton = ((ButtonElement) new HCButton(name: "News Button", container: dataContainer, label: String.Empty, 
-				action: () => {
+			iconButton = ((ButtonElement) new HCButton("News Button", dataContainer, String.Empty, 
+				() => {
 					// Reads the field when clicked, not when built, because iconButton is only
 					// assigned after the HCButton chain returns.
 					UnityEngine.UI.Button b = iconButton;
@@ -400,13 +400,13 @@ public class InterNews : Interstitial
 					b.interactable = false;
 					Singleton<Dispatcher>.i.Congratulate(msg, news.aboutUser.userId, news.supportForTeamId, "???msgid");
 				}).button
-					.Configure(configs: new List<Configer>() {Configurations.interstitialIconButtonSize, Configurations.inflexible})
+					.Configure(Configurations.interstitialIconButtonSize, Configurations.inflexible)
 					.Configure("thumbsUpIcon", "interstitialIconButtonStyle")).button;
 		}
 		
 		string msgAddl = news.addl != null && news.addl != String.Empty ? news.msg + "\n\n" + news.addl : news.msg;
-        new HCText(name: "Message", container: dataContainer, text: msgAddl, width: 200).text
-			.Configure(configs: new List<Configer>() {Configurations.textAlignMiddleLeft});
+        new HCText("Message", dataContainer, msgAddl, 200).text
+			.Configure(Configurations.textAlignMiddleLeft);
 	}
 }
 
@@ -429,28 +429,28 @@ public class InterRatingSurvey : Interstitial
 		
 		fb.ChangeTitle("Your Opinion Is Important To Us");
 		
-        row = new HCRow(name: "Inter Rating Survey Row", container: container, horizontal: false).row;
+        row = new HCRow("Inter Rating Survey Row", container, false).row;
 		
-        new TextRow(name: "Survey Message Row", container: row, text: msg).text
-			.Configure(configs: new List<Configer>() {Configurations.textItemMessageWidth})
-			.Configure(name: "formTextModerateFont");
+        new TextRow("Survey Message Row", row, msg).text
+			.Configure(Configurations.textItemMessageWidth)
+			.Configure("formTextModerateFont");
         if (addl != null && addl != String.Empty) {
-			new TextRow(name: "Survey Addl Row", container: row, text: addl).text
-				.Configure(name: "formTextNormalFont");
+			new TextRow("Survey Addl Row", row, addl).text
+				.Configure("formTextNormalFont");
         }
 		
 		// Created with no action; SetAction below wires the handler.
-		b2 = (ButtonElement) new HCButton(name: "Yes Button", container: row, label: "Yes\nI'm Having Fun", action: null).button
-			.Configure(configs: new List<Configer>() {Configurations.largeFormItemButtonSize})
-			.Configure(name: "formItemButtonStyle");
+		b2 = (ButtonElement) new HCButton("Yes Button", row, "Yes\nI'm Having Fun", null).button
+			.Configure(Configurations.largeFormItemButtonSize)
+			.Configure("formItemButtonStyle");
         
-        b2.label.Configure(name: "formItemButtonFont");
+        b2.label.Configure("formItemButtonFont");
 		
-		b1 = (ButtonElement) new HCButton(name: "No Button", container: row, label: "No\nNot Really", action: null).button
-			.Configure(configs: new List<Configer>() {Configurations.largeFormItemButtonSize})
-			.Configure(name: "formItemButtonStyle");
+		b1 = (ButtonElement) new HCButton("No Button", row, "No\nNot Really", null).button
+			.Configure(Configurations.largeFormItemButtonSize)
+			.Configure("formItemButtonStyle");
 		
-        b1.label.Configure(name: "formItemButtonFont");
+        b1.label.Configure("formItemButtonFont");
 		
 		// Actions are attached after both buttons exist because each handler disables both of
 		// them.
@@ -502,18 +502,18 @@ public class InterShare : Interstitial
 		};
 		
         // Each option gets its own row, named by its shareId.
-        DualDisplayButtonRow row = new DualDisplayButtonRow(name: "Option " + shareOption.shareId.ToString(), container: list, label1: shareOption.shareText, label: "Post This One", 
-        	action: act);
+        DualDisplayButtonRow row = new DualDisplayButtonRow("Option " + shareOption.shareId.ToString(), list, shareOption.shareText, "Post This One", 
+        	act);
 	}
 	
 	public override void ExtendForm<T>(MessageFormBuilderHC<T> fb, Element container)
 	{
 		Element list;
 		
-        list = new HCRow(name: "Inter Share Row", container: container, horizontal: false).row;
+        list = new HCRow("Inter Share Row", container, false).row;
 		
-        new HCText(name: "Offer Msg", container: list, text: offerMsg, width: 300).text
-			.Configure(configs: new List<Configer>() {Configurations.textAlignCenter});
+        new HCText("Offer Msg", list, offerMsg, 300).text
+			.Configure(Configurations.textAlignCenter);
 		
 		// Each share option becomes one postable row, in the order the server sends them.
 		foreach (ShareOption option in shareOptions) {
@@ -558,45 +558,45 @@ public class InterTextMessage : Interstitial
 	
 	public override void ExtendForm<T>(MessageFormBuilderHC<T> fb, Element container)
 	{
-        Element row = new HCRow(name: "Inter Text Message Row", container: container, horizontal: false).row;
+        Element row = new HCRow("Inter Text Message Row", container, false).row;
 		
 		// A title already set by the containing set or chunk wins over the channel heading.
 		if (fb.titleTextElement.text.text == String.Empty) {
 			fb.ChangeTitle(channelText);
 		}
 		
-        new HCText(name: "Msg Message", container: row, text: msg, width: 300).text
-			.Configure(configs: new List<Configer>() {Configurations.textItemMessageWidth, Configurations.textAlignCenter})
-			.Configure(name: "formTextModerateFont");
+        new HCText("Msg Message", row, msg, 300).text
+			.Configure(Configurations.textItemMessageWidth, Configurations.textAlignCenter)
+			.Configure("formTextModerateFont");
         // With action 2, addl is the text being shared, so it is posted rather than shown here.
         if (addl != null && addl != String.Empty && actionId != 2) {
-            new HCText(name: "Msg Addl", container: row, text: addl, width: 300).text
-				.Configure(configs: new List<Configer>() {Configurations.textAlignCenter});
+            new HCText("Msg Addl", row, addl, 300).text
+				.Configure(Configurations.textAlignCenter);
 		}
 	
 		// An action id takes precedence over a link. A link button shows only when actionId is 0
 		// or less.
 		if (actionId > 0 && buttonText != null && buttonText != String.Empty) {
 			if (actionId == 2) {
-		        ButtonElement b = (ButtonElement) new HCButton(name: "Msg Button", container: row, label: buttonText, 
-					action: () => {
+		        ButtonElement b = (ButtonElement) new HCButton("Msg Button", row, buttonText, 
+					() => {
 			            if(!SceneMgr.curtainUp){
 			            	SceneMgr.ShowCurtain();
 							SingletonViewBase<THS>.i.launcher.RequireLogin();
 							SingletonViewBase<THS>.i.StartCoroutine(Singleton<DispatcherFB>.i.DoShare(msgId, addl));
 						}
 					})
-						.button.Configure(configs: new List<Configer>() {Configurations.largeFormItemButtonSize})
-						.Configure(name: "formItemButtonStyle");
-		        b.label.Configure(name: "formItemButtonFont");
+						.button.Configure(Configurations.largeFormItemButtonSize)
+						.Configure("formItemButtonStyle");
+		        b.label.Configure("formItemButtonFont");
 			} else {
 				Log.DebugServer("Unknown action id " + actionId + " found in InterTextMessage");
 			}
 		} else if (link != null && link != String.Empty && buttonText != null && buttonText != String.Empty) {
-	        ButtonElement b = (ButtonElement) new HCButton(name: "Msg Button", container: row, label: buttonText, action: null).button
-				.Configure(configs: new List<Configer>() {Configurations.largeFormItemButtonSize})
-				.Configure(name: "formItemButtonStyle");
-	        b.label.Configure(name: "formItemButtonFont");
+	        ButtonElement b = (ButtonElement) new HCButton("Msg Button", row, buttonText, null).button
+				.Configure(Configurations.largeFormItemButtonSize)
+				.Configure("formItemButtonStyle");
+	        b.label.Configure("formItemButtonFont");
 			b.SetAction(() => {
 				// Disabled before opening the URL so repeated taps do not open it more than once.
 				b.button.interactable = false;
@@ -635,9 +635,9 @@ public class InterWallOfFame : Interstitial
 	
 	public override void ExtendForm<T>(MessageFormBuilderHC<T> fb, Element container)
 	{
-    	Element heading = new HCRow(name: "Inter WallOfFame Header Row", container: container, horizontal: false).row;
-    	Element boardOuter = new HCRow(name: "Inter WallOfFame Body Row", container: container, horizontal: false).row
-			.Configure(configs: new List<Configer>() {Configurations.extraHighVerticalSpacing});
+    	Element heading = new HCRow("Inter WallOfFame Header Row", container, false).row;
+    	Element boardOuter = new HCRow("Inter WallOfFame Body Row", container, false).row
+			.Configure(Configurations.extraHighVerticalSpacing);
 		
 		// Rounds up so a partial last strip still gets a row. Example: 9 fames with 4 per strip
 		// give 3 strips holding 4, 4 and 1. With no fames, no strips are made.
@@ -645,14 +645,14 @@ public class InterWallOfFame : Interstitial
  		
 		List<Element> strips = new List<Element>();
         for (int i = 0; i < stripNum; i++) {
-            strips.Add(new HCRow(name: "Strip " + i.ToString(), container: boardOuter, horizontal: true).row);
+            strips.Add(new HCRow("Strip " + i.ToString(), boardOuter, true).row);
         }
 		
         // The note is shown only to users without a Facebook id. The wall itself is still drawn
         // for them.
         if (User.data.fbId == String.Empty) {
-	        new TextRow(name: "Fame Msg", container: heading, text: "(Only Players Connected With Facebook)").text
-				.Configure(name: "formTextModerateFont");
+	        new TextRow("Fame Msg", heading, "(Only Players Connected With Facebook)").text
+				.Configure("formTextModerateFont");
         }
 		
         for (int i = 0; i < fames.Length; i++) {
@@ -661,11 +661,11 @@ public class InterWallOfFame : Interstitial
             // order before moving to the next.
             Element strip = strips[i / numPerStrip];
             
-            PhotoBlock pb = new PhotoBlock(container: strip, firstAndInit: fame.firstAndInit, 
-				subtitle: fame.description, 
-            	fbId: fame.fbId, label: String.Empty, data: String.Empty, extraContainer: null);
+            PhotoBlock pb = new PhotoBlock(strip, fame.firstAndInit, 
+				fame.description, 
+            	fame.fbId, String.Empty);
             
-            pb.dataBlock.Configure(name: "goldOutlineImage").Configure(configs: new List<Configer>() { Configurations.wallOfFamePanelSize});
+            pb.dataBlock.Configure("goldOutlineImage").Configure(Configurations.wallOfFamePanelSize);
 		}
 	}
 }
