@@ -33,7 +33,7 @@ public class HCActionColorImage : HCActionTweenDelegate
     /// </summary>
     public HCActionColorImage(string actionName,
                               Color toValue,
-                              HCDuration duration, HCEase easing) : base(actionName, tween, typeof(Color), getColor, toValue, duration, easing)
+                              HCDuration duration, HCEase easing = null) : base(actionName, tween, typeof(Color), getColor, toValue, duration, easing)
     {
 
     }

@@ -32,7 +32,7 @@ public class HCActionFadeImage : HCActionTweenDelegate
     /// </summary>
     public HCActionFadeImage(string actionName,
                              float toValue,
-                             HCDuration duration, HCEase easing) : base(actionName, tween, typeof(float), getAlpha, toValue, duration, easing)
+                             HCDuration duration, HCEase easing = null) : base(actionName, tween, typeof(float), getAlpha, toValue, duration, easing)
     {
 
     }

@@ -30,7 +30,7 @@ public class HCActionFadeLight : HCActionTweenDelegate
     /// </summary>
     public HCActionFadeLight(string actionName,
                              float toValue,
-                             HCDuration duration, HCEase easing) : base(actionName, tween, typeof(float), getIntensity, toValue, duration, easing)
+                             HCDuration duration, HCEase easing = null) : base(actionName, tween, typeof(float), getIntensity, toValue, duration, easing)
     {
 
     }

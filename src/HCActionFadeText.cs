@@ -33,7 +33,7 @@ public class HCActionFadeText : HCActionTweenDelegate
     /// </summary>
     public HCActionFadeText(string actionName,
                              float toValue,
-                             HCDuration duration, HCEase easing) : base(actionName, tween, typeof(float), getAlpha, toValue, duration, easing)
+                             HCDuration duration, HCEase easing = null) : base(actionName, tween, typeof(float), getAlpha, toValue, duration, easing)
     {
 
     }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Builds the runner tree that an HCActionWrapper runs.
+/// </summary>
+public delegate HCRunnable WrapperDelegate();
