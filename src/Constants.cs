@@ -57,7 +57,7 @@ public static class Constants {
 	public const int playerCount = 6;
 
 	/// <summary>
-	/// The gold packs, smallest first.
+	/// The gold packs, smallest first, under the prefix that MsgStore reads quantities from.
 	/// </summary>
 	public static readonly string[] allProductIds = {
 		productIdPrefix + "goldpack100",
@@ -65,5 +65,5 @@ public static class Constants {
 		productIdPrefix + "goldpack1000",
 		productIdPrefix + "goldpack10000",
 	};
-	public const string productIdPrefix = "com.example.cardgame.";
+	public const string productIdPrefix = "com.ralvirex.holdemcombat.";
 }
