@@ -45,7 +45,7 @@ public class MsgBasic : MessageFormBuilderHC<MessageForm> {
             THS.i.launcher.RequireLogin();
             // The curtain is lowered and the form closed only after the login coroutine reports
             // success.
-            Success after = new AfterMsg(delegate{
+            AfterMsg after = new AfterMsg(delegate{
               SceneMgr.HideCurtain();
               form.DoOkay();
             });

@@ -21,7 +21,7 @@ public class MsgLogin : MessageFormBuilderHC<MsgLoginForm>
             // entry.
             pwdRow.rightInput.inputField.inputType = InputField.InputType.Password;
             AddActionButton("Okay", () => this.form.DoLogin());
-            Configure();
+            Configure(null);
             SingletonSerialize<WindowAdorner>.i.Adopt(this.window.gameObject, "formSet");
             AttachVerticalScrollbar();
 
