@@ -302,7 +302,7 @@ public class GeBonusChallenge : GameEvent
     public string title, description, footnote, recap,
         yesTerm, noTerm;
     public string[] options;
-    public object yesMiniGame, noMiniGame;
+    public GameEvent yesMiniGame, noMiniGame;
 
     public override HCRunnable GetRunnable()
     {

@@ -21,7 +21,10 @@ public static class Utils {
 	}
 
 	public static T deserialize<T>(string js) {
-		return JsonReader.Deserialize<T>(js);
+		// The "__type" hints pick the subclasses inside a timeline, e.g. an offer in an animation.
+		JsonReaderSettings settings = new JsonReaderSettings();
+		settings.TypeHintName = "__type";
+		return new JsonReader(js, settings).Deserialize<T>();
 	}
 
 	/// <summary>
