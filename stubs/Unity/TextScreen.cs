@@ -23,7 +23,8 @@ namespace UnityEngine
         {
             public Selectable control;
             public string line, title;
-            public List<string> keys = new List<string>();
+            public List<string> keys = new List<string>();    // what the screen shows: label, caption, placeholder
+            public List<string> names = new List<string>();   // object names: its own, its element's
         }
 
         struct Entry
@@ -80,8 +81,8 @@ namespace UnityEngine
                     foreach (var l in s.Split('\n').Select(x => x.Trim()).Where(x => x.Length > 0)) result.Add(new Entry(0, l));
                     if (s.Trim().Length > 0) { lastTextGo = go; lastText = s.Trim(); }
                 }
-                else if (c is Image && ((Image)c).overrideSprite != null) result.Add(new Entry(0, "{" + ((Image)c).overrideSprite.name + "}"));
-                else if (c is RawImage && ((RawImage)c).texture != null) result.Add(new Entry(0, "{" + ((RawImage)c).texture.name + "}"));
+                else if (c is Image && ((Image)c).overrideSprite != null) result.Add(new Entry(0, Art(((Image)c).overrideSprite)));
+                else if (c is RawImage && ((RawImage)c).texture != null) result.Add(new Entry(0, Art(((RawImage)c).texture)));
             }
             int under = result.Count > 0 ? 1 : 0;   // what lies on a shown graphic is drawn indented below it
             var parts = new List<List<Entry>>();
@@ -94,6 +95,8 @@ namespace UnityEngine
             foreach (var k in kids) result.Add(new Entry(k.indent + under, k.text));
             return result;
         }
+
+        static string Art(Object art) { return "{" + art.name.Replace("(Clone)", "") + "}"; }
 
         // The first enabled control on the object; its children are drawn as part of it.
         static Selectable Control(GameObject go)
@@ -108,11 +111,11 @@ namespace UnityEngine
             var item = new Item { control = control };
             var go = control.gameObject;
             string label = control is Button || control is Toggle ? Label(go) : "";
-            // A caption: the text shown just before the control, within the same row; the control is then
-            // shown without its object name.
-            string caption = lastTextGo != null && Near(lastTextGo, go) ? lastText.TrimEnd(':', ' ') : null;
+            // A caption: for a control without its own label, the text shown just before it within the same
+            // row; the control is then shown without its object name.
+            string caption = label.Length == 0 && !(control is Button) && lastTextGo != null && Near(lastTextGo, go) ? lastText.TrimEnd(':', ' ') : null;
             string name = go.name, title = caption != null ? "" : " " + name;
-            item.title = caption ?? name;
+            item.title = label.Length > 0 ? label : caption ?? name;
             string off = control.interactable ? "" : " (disabled)";
             if (control is Button) item.line = "[button: " + (label.Length > 0 ? label : name) + off + "]";
             else if (control is Toggle) item.line = (((Toggle)control).isOn ? "[x]" : "[ ]") + (label.Length > 0 ? " " + label : title) + off;
@@ -129,21 +132,23 @@ namespace UnityEngine
                 if (hint.Length > 0) item.keys.Add(hint);
             }
             if (label.Length > 0) item.keys.Add(label);
-            item.keys.Add(name);
+            item.names.Add(name);
             // The names of the element the control sits in (two levels up, while it holds no other control).
             var p = go.transform.parent;
-            for (int i = 0; i < 2 && p != null && p.GetComponentsInChildren<Selectable>().Length == 1; i++, p = p.parent) item.keys.Add(p.name);
+            for (int i = 0; i < 2 && p != null && p.GetComponentsInChildren<Selectable>().Length == 1; i++, p = p.parent) item.names.Add(p.name);
             if (caption != null) item.keys.Add(caption);
             items.Add(item);
             lastTextGo = null;
             return item.line;
         }
 
+        // The text and the control sit in the same row: a horizontal layout group at most two levels above the control.
         static bool Near(GameObject text, GameObject control)
         {
             var up = control.transform.parent;
-            for (int i = 0; i < 3 && up != null; i++, up = up.parent)
-                for (var t = text.transform; t != null; t = t.parent) if (t == up) return true;
+            for (int i = 0; i < 2 && up != null; i++, up = up.parent)
+                for (var t = text.transform; t != null; t = t.parent)
+                    if (t == up) return up.GetComponent<HorizontalLayoutGroup>() != null;
             return false;
         }
 
@@ -221,7 +226,7 @@ namespace UnityEngine
             if (hit == null) return why;
             bool done = Act(() => hit.control is Button ? ((Button)hit.control).Press() : ((Toggle)hit.control).Press(), out why);
             if (why != null) return why;
-            return done ? "clicked " + hit.line : hit.line + " cannot be clicked now";
+            return done ? "clicked " + Named(hit) : Named(hit) + " cannot be clicked now";
         }
 
         static string TypeInto(string arg)
@@ -237,6 +242,7 @@ namespace UnityEngine
             {
                 string key = string.Join(" ", words.Take(k));
                 var exact = fields.Where(i => i.keys.Any(x => Norm(x) == Norm(key))).ToList();
+                if (exact.Count == 0) exact = fields.Where(i => i.names.Any(x => Norm(x) == Norm(key))).ToList();
                 if (exact.Count == 1) { hit = exact[0]; text = string.Join(" ", words.Skip(k)); }
             }
             int n;
@@ -254,7 +260,7 @@ namespace UnityEngine
             }
             if (text.Length >= 2 && text[0] == '"' && text[text.Length - 1] == '"') text = text.Substring(1, text.Length - 2);
             var f = (InputField)hit.control;
-            if (!f.IsActive() || !f.IsInteractable()) return hit.line + " cannot be edited now";
+            if (!f.IsActive() || !f.IsInteractable()) return Named(hit) + " cannot be edited now";
             Act(() => { f.Type(text); return true; }, out why);
             return why ?? hit.title + ": " + f.shownText;
         }
@@ -271,9 +277,9 @@ namespace UnityEngine
             var hit = Pick(label, items.Where(i => i.control is Toggle).ToList(), "toggle", out why);
             if (hit == null) return why;
             var t = (Toggle)hit.control;
-            if (!t.IsActive() || !t.IsInteractable()) return hit.line + " cannot be changed now";
+            if (!t.IsActive() || !t.IsInteractable()) return Named(hit) + " cannot be changed now";
             Act(() => { if (want.HasValue) t.isOn = want.Value; else t.isOn = !t.isOn; return true; }, out why);
-            return why ?? (t.isOn ? "[x]" : "[ ]") + hit.line.Substring(3);
+            return why ?? Named((t.isOn ? "[x]" : "[ ]") + hit.line.Substring(3), hit.title);
         }
 
         static string Slide(string arg)
@@ -287,7 +293,7 @@ namespace UnityEngine
             var hit = Pick(string.Join(" ", words.Take(words.Length - 1)), items.Where(i => i.control is Slider).ToList(), "slider", out why);
             if (hit == null) return why;
             var s = (Slider)hit.control;
-            if (!s.IsActive() || !s.IsInteractable()) return hit.line + " cannot be moved now";
+            if (!s.IsActive() || !s.IsInteractable()) return Named(hit) + " cannot be moved now";
             Act(() => { s.value = v; return true; }, out why);
             return why ?? hit.title + ": " + Num(s.value);
         }
@@ -305,9 +311,13 @@ namespace UnityEngine
             }
         }
 
+        // A control as shown, with its caption when the line lacks it.
+        static string Named(Item i) { return Named(i.line, i.title); }
+        static string Named(string line, string title) { return line.Contains(title) ? line : title + ": " + line; }
+
         static string Norm(string s) { return Regex.Replace(s.Trim(), "\\s+", " ").ToLowerInvariant(); }
 
-        // Whole-label matches first, then labels starting with the query; "label#n" picks the n-th of several.
+        // Shown words (whole, then start) before object names (whole, then start); "label#n" picks the n-th of several.
         static Item Pick(string query, List<Item> candidates, string kind, out string why)
         {
             why = null;
@@ -316,8 +326,11 @@ namespace UnityEngine
             if (m.Success) { query = m.Groups[1].Value; pick = int.Parse(m.Groups[2].Value); }
             string q = Norm(query);
             if (q.Length == 0) { why = "no " + kind + " label given"; return null; }
-            var found = candidates.Where(i => i.keys.Any(k => Norm(k) == q)).ToList();
-            if (found.Count == 0) found = candidates.Where(i => i.keys.Any(k => Norm(k).StartsWith(q))).ToList();
+            List<Item> found = null;
+            foreach (var tier in new Func<Item, bool>[] {
+                i => i.keys.Any(k => Norm(k) == q), i => i.keys.Any(k => Norm(k).StartsWith(q)),
+                i => i.names.Any(k => Norm(k) == q), i => i.names.Any(k => Norm(k).StartsWith(q)) })
+                if ((found = candidates.Where(tier).ToList()).Count > 0) break;
             if (found.Count == 0) { why = "no " + kind + " matches '" + query + "'"; return null; }
             if (pick > 0)
             {
@@ -326,7 +339,7 @@ namespace UnityEngine
                 return null;
             }
             if (found.Count == 1) return found[0];
-            why = found.Count + " " + kind + "s match '" + query + "': " + string.Join(", ", found.Select((i, n) => (n + 1) + ") " + i.line))
+            why = found.Count + " " + kind + "s match '" + query + "': " + string.Join(", ", found.Select((i, n) => (n + 1) + ") " + Named(i)))
                 + "; add #n to choose, e.g. " + query + "#1";
             return null;
         }

@@ -1,5 +1,7 @@
 // Stand-in for Unity's UnityEngine.Events (UnityAction delegates and UnityEvent) (engine not available here).
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 
@@ -10,12 +12,32 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     // A call wired in the scene (Unity's inspector): a public method of the target, called with the
-    // event's argument when dynamic, else with none.
+    // event's argument when dynamic, else with the fixed argument if one is set, else with none.
     public class PersistentCall
     {
         public Object target;
         public string method;
         public bool dynamic;
+        public object argument;
+
+        internal void Invoke(object arg, System.Type argType)
+        {
+            if (target == null || string.IsNullOrEmpty(method)) return;
+            var flags = BindingFlags.Instance | BindingFlags.Public;
+            MethodInfo m;
+            object[] args = null;
+            if (dynamic) { m = target.GetType().GetMethod(method, flags, null, new[] { argType }, null); args = new[] { arg }; }
+            else if (argument != null)
+            {
+                m = target.GetType().GetMethods(flags).FirstOrDefault(x => x.Name == method && x.GetParameters().Length == 1);
+                var pt = m == null ? null : m.GetParameters()[0].ParameterType;
+                if (m != null) args = new[] { pt.IsInstanceOfType(argument) ? argument : System.Convert.ChangeType(argument, pt, CultureInfo.InvariantCulture) };
+            }
+            else m = target.GetType().GetMethod(method, flags, null, System.Type.EmptyTypes, null);
+            if (m == null) { Debug.LogWarning("UnityEvent: no method " + method + " on " + target); return; }
+            try { m.Invoke(target, args); }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+        }
     }
 
     // Persistent calls run first, then runtime listeners; a listener added or removed during Invoke
@@ -29,17 +51,10 @@ namespace UnityEngine.Events
         // Runtime listeners only; persistent calls stay.
         public void RemoveAllListeners() { calls.Clear(); }
 
-        protected System.Delegate[] Snapshot(object arg, System.Type argType)
+        // Runs the persistent calls, then hands back the runtime listeners to call.
+        protected System.Delegate[] Run(object arg, System.Type argType)
         {
-            foreach (var pc in persistentCalls.ToArray())
-            {
-                if (pc.target == null || string.IsNullOrEmpty(pc.method)) continue;
-                var m = pc.target.GetType().GetMethod(pc.method, BindingFlags.Instance | BindingFlags.Public, null,
-                    pc.dynamic ? new[] { argType } : System.Type.EmptyTypes, null);
-                if (m == null) { Debug.LogWarning("UnityEvent: no method " + pc.method + " on " + pc.target); continue; }
-                try { m.Invoke(pc.target, pc.dynamic ? new[] { arg } : null); }
-                catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-            }
+            foreach (var pc in persistentCalls.ToArray()) pc.Invoke(arg, argType);
             return calls.ToArray();
         }
     }
@@ -48,13 +63,13 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction call) { calls.Add(call); }
         public void RemoveListener(UnityAction call) { calls.Remove(call); }
-        public void Invoke() { foreach (UnityAction a in Snapshot(null, null)) a(); }
+        public void Invoke() { foreach (UnityAction a in Run(null, null)) a(); }
     }
 
     public abstract class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { calls.Add(call); }
         public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
-        public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in Snapshot(arg0, typeof(T0))) a(arg0); }
+        public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in Run(arg0, typeof(T0))) a(arg0); }
     }
 }

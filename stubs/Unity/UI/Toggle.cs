@@ -46,6 +46,7 @@ namespace UnityEngine.UI
 
         // Members join their group when they wake (a loaded or copied toggle has its group set already).
         void Awake() { if (m_Group != null) m_Group.RegisterToggle(this); }
+        void OnDestroy() { if (m_Group != null) m_Group.UnregisterToggle(this); }
 
         // A pointer click: flips the toggle when active and interactable.
         internal bool Press()
