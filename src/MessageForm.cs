@@ -125,8 +125,11 @@ public class MessageForm : MonoBehaviour {
     }
 
     /// <summary>
-    /// Forms that need a frame tick (MsgStoreForm) override this.
+    /// The device's back key runs the back action of the form on screen, when it has one. Forms
+    /// that need a frame tick (MsgStoreForm) override this and call it.
     /// </summary>
-    protected virtual void Update() { }
+    protected virtual void Update() {
+        if (backHandler != null && Input.GetKeyDown(KeyCode.Escape)) backHandler();
+    }
     #endregion form
 }

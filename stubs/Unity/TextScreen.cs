@@ -15,7 +15,7 @@ namespace UnityEngine
 {
     public static class TextScreen
     {
-        const string Help = "commands: screen | click <label> | type <field> <text> | toggle <label> [on|off] | slide <name> <value> | wait <seconds> | quit\n"
+        const string Help = "commands: screen | click <label> | type <field> <text> | toggle <label> [on|off] | slide <name> <value> | back | wait <seconds> | quit\n"
             + "labels match case-insensitively, whole first, then by their start; add #n to pick the n-th of several (click ok#2); a field may also be given by its number (type 1 hello)";
 
         // One control on the screen and the words it can be called by.
@@ -204,6 +204,7 @@ namespace UnityEngine
                 case "type": return TypeInto(rest);
                 case "toggle": return SetToggle(rest);
                 case "slide": return Slide(rest);
+                case "back": Input.Press(KeyCode.Escape); return "pressed the back key";
                 default: return "unknown command '" + verb + "'\n" + Help;
             }
         }
