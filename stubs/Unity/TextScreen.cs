@@ -370,7 +370,7 @@ namespace UnityEngine
             EngineLoop.RunRealTime(() =>
             {
                 double now = clock.Elapsed.TotalSeconds;
-                if (showAfterWait && now >= waitUntil) { showAfterWait = false; show(Render()); }
+                if (showAfterWait && now >= waitUntil) { showAfterWait = false; string s = Render(); if (s != shown) show(s); }
                 string cmd;
                 while (now >= waitUntil && queue.TryDequeue(out cmd))
                 {
