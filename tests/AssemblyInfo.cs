@@ -1,0 +1,3 @@
+// The engine stand-in and the game keep static state (scene, time, singletons, overlay stack), so the
+// tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]

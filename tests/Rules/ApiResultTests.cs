@@ -1,0 +1,111 @@
+// Api's handling of the server's replies: each reply reaches the handler its result code calls for.
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+namespace Rules;
+
+public class ApiResultTests : IDisposable
+{
+    class Host : MonoBehaviour { }
+
+    readonly HttpListener listener = new HttpListener();
+    readonly string server;
+    string reply = "{}", requestLine, requestBody;
+
+    public ApiResultTests()
+    {
+        GameScene.Reset();
+        server = GameScene.FreeAddress();
+        listener.Prefixes.Add(server + "/");
+        listener.Start();
+        Task.Run(() => Serve());
+    }
+
+    public void Dispose()
+    {
+        listener.Close();
+        SceneMgr.lastCancellationMillis = 0;
+    }
+
+    void Serve()
+    {
+        while (listener.IsListening)
+        {
+            HttpListenerContext ctx;
+            try { ctx = listener.GetContext(); } catch (Exception) { return; }
+            requestLine = ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery;
+            requestBody = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+            byte[] b = Encoding.UTF8.GetBytes(reply);
+            ctx.Response.OutputStream.Write(b, 0, b.Length);
+            ctx.Response.Close();
+        }
+    }
+
+    // Runs Api.Login against the given server; returns after a handler ran or after the wait ran out.
+    void Login(string at, Api.SuccessHdlr success, Api.FailureHdlr failure, Func<bool> done)
+    {
+        GameScene.LoadConfig(at);
+        new GameObject("host").AddComponent<Host>().StartCoroutine(Api.Login("a@b.example", "pw", success, failure));
+        GameScene.StepUntil(done);
+    }
+
+    [Fact]
+    public void ResultCodeZeroReachesSuccessWithTheReplyText()
+    {
+        reply = "{\"resultCode\": 0, \"resultBody\": {\"x\": 1}}";
+        string got = null; ErrResult err = null;
+        Login(server, js => got = js, e => err = e, () => got != null || err != null);
+        Assert.Null(err);
+        Assert.Equal(reply, got);
+        Assert.Equal("POST /ws/1/login?platform=android&rev=1", requestLine);
+        Assert.Contains("\"email\": \"a@b.example\"", requestBody);
+    }
+
+    [Fact]
+    public void ResultCodeMinusOneReachesFailureWithItsMessage()
+    {
+        reply = "{\"resultCode\": -1, \"resultBody\": [{\"errCode\": 7, \"errMsg\": \"Unknown login\"}]}";
+        bool ok = false; ErrResult err = null;
+        Login(server, js => ok = true, e => err = e, () => ok || err != null);
+        Assert.False(ok);
+        Assert.Equal(-1, err.resultCode);
+        Assert.Equal("Unknown login", err.resultBody[0].errMsg);
+        Assert.Equal(7, err.resultBody[0].errCode);
+    }
+
+    [Fact]
+    public void UnreachableServerGivesTheNetworkError()
+    {
+        bool ok = false; ErrResult err = null;
+        Login(GameScene.NoServer, js => ok = true, e => err = e, () => ok || err != null);
+        Assert.False(ok);
+        Assert.Same(Api.networkErr, err);
+    }
+
+    [Fact]
+    public void SuccessHandlerThatThrowsEndsInTheNetworkError()
+    {
+        reply = "{\"resultCode\": 0}";
+        ErrResult err = null;
+        Login(server, js => { throw new InvalidOperationException("bad reply"); }, e => err = e, () => err != null);
+        Assert.Same(Api.networkErr, err);
+    }
+
+    [Fact]
+    public void ReplyToACallSentBeforeTheLastCancellationIsDropped()
+    {
+        reply = "{\"resultCode\": 0}";
+        SceneMgr.lastCancellationMillis = Utils.NowMillis() + 60000;
+        bool called = false;
+        Login(server, js => called = true, e => called = true, () => requestLine != null);
+        DateTime until = DateTime.Now.AddMilliseconds(300);
+        GameScene.StepUntil(() => DateTime.Now > until);
+        Assert.NotNull(requestLine);
+        Assert.False(called);
+    }
+}
