@@ -63,6 +63,8 @@ public class MsgMenu : MessageFormBuilderHC<MsgMenuForm>
             AddItem(row, "Store", () => Singleton<Dispatcher>.i.StandaloneStore());
 
             AddItem(row, "Your Account ", () => Singleton<Dispatcher>.i.Account());
+
+            AddItem(row, "Status Levels", () => Singleton<Dispatcher>.i.Statuses());
             
             AddItem(row, "FAQ", () => Application.OpenURL("http://www.cardgame.example/faq/"));
 

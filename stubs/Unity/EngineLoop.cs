@@ -76,6 +76,7 @@ namespace UnityEngine
             pendingDestroy.Clear();
             Errors.Clear();
             Time.Reset();
+            Input.Reset();
             AssetLoader.Clear();
         }
 

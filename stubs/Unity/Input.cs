@@ -10,6 +10,8 @@ namespace UnityEngine
         // The key counts as pressed down during the next frame.
         internal static void Press(KeyCode key) { escapeFrame = Time.frameCount + 1; }
 
+        internal static void Reset() { escapeFrame = -1; }
+
         public static bool GetKeyDown(KeyCode key) { return key == KeyCode.Escape && Time.frameCount == escapeFrame; }
     }
 }
