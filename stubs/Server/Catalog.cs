@@ -1,6 +1,8 @@
 // Stand-in for the game's server: the game's settings it sends (match types, texts) and the JSON
-// shapes of players, series and match listings, named as the client's classes name their members.
+// shapes of players, series, match listings and interstitial messages (news, wall of fame, share,
+// survey ...), named as the client's classes name their members.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -67,9 +69,9 @@ namespace ServerStandIn
         /// <summary>UserData; the token only for the signed-in user's own replies.</summary>
         public static JObject UserData(Account a, bool withToken)
         {
-            var open = a.matches.LastOrDefault(m => !m.finished && !m.Expired);
+            var open = a.matches.LastOrDefault(m => !m.finished && !m.Expired && !m.Pending);
             return new JObject { ["userId"] = a.userId, ["token"] = withToken ? a.token : null, ["fbId"] = a.fbId ?? string.Empty,
-                ["firstName"] = a.firstName, ["lastName"] = a.lastName, ["team"] = new JObject { ["id"] = 1 },
+                ["firstName"] = a.firstName, ["lastName"] = a.lastName, ["team"] = new JObject { ["id"] = a.teamId },
                 ["goldBalance"] = a.gold, ["priceCohort"] = -1, ["bonusRecaps"] = new JArray(),
                 ["lastPlayerId"] = open != null ? open.playerId : string.Empty };
         }
@@ -95,10 +97,13 @@ namespace ServerStandIn
                     ["lastName"] = m.LastName(s), ["team"] = new JObject { ["id"] = 2 } };
         }
 
-        public static JObject FinishJson(Match m)
+        /// <summary>A seat's Finish: the user's, or (seat 1) a duplicate match's challenger.</summary>
+        public static JObject FinishJson(Match m, int s = Match.UserSeat)
         {
-            return new JObject { ["playerId"] = m.playerId, ["user"] = SeatUser(m, Match.UserSeat), ["handsPlayed"] = m.CyclesCompleted,
-                ["place"] = m.finished ? m.userPlace : 0, ["goldWon"] = m.userPayout, ["net"] = m.Net(Match.UserSeat),
+            bool u = s == Match.UserSeat;
+            var user = SeatUser(m, s);
+            return new JObject { ["playerId"] = u ? m.playerId : (string)user["userId"], ["user"] = user, ["handsPlayed"] = m.CyclesCompleted,
+                ["place"] = !m.finished ? 0 : u ? m.userPlace : m.PlaceOf(s), ["goldWon"] = u ? m.userPayout : 0, ["net"] = m.Net(s),
                 ["refunded"] = false, ["tied"] = false };
         }
 
@@ -112,7 +117,10 @@ namespace ServerStandIn
             o["player"] = SeriesPlayerJson(m);
             o["series"] = SeriesJson(m);
             o["finish"] = FinishJson(m);
-            o["finishes"] = new JArray(FinishJson(m));
+            var finishes = new JArray(FinishJson(m));
+            if (m.matchTypeId == 5) finishes.Add(FinishJson(m, 1));   // the challenger: seat 1's results stand in for its play of the same cards
+            if (m.invite != null) finishes.Add(FinishJson(m.invite));
+            o["finishes"] = finishes;
             o["userPlace"] = m.finished ? m.userPlace : 0;
             o["userPlaceStr"] = m.finished ? Ordinal(m.userPlace) : string.Empty;
             o["userPayout"] = m.userPayout;
@@ -136,6 +144,73 @@ namespace ServerStandIn
             }));
             return new JObject { ["userPlayerId"] = m.playerId, ["seriesId"] = m.seriesId, ["tourneyId"] = string.Empty,
                 ["finalCompetitorCount"] = m.N, ["cycleNum"] = h.cycleNum, ["hand"] = h.HandJson(Match.UserSeat, h.board), ["places"] = places };
+        }
+
+        /// <summary>A private match invitation (PrivateInvite) for the lobby.</summary>
+        public static JObject InviteJson(Match m)
+        {
+            var from = m.invite.owner;
+            return new JObject { ["fromName"] = from.firstName + " " + from.lastName, ["fromFbId"] = from.fbId, ["series"] = SeriesJson(m), ["player"] = SeriesPlayerJson(m) };
+        }
+
+        /// <summary>An InterstitialSet of one chunk.</summary>
+        public static JObject Set(int id, string title, IEnumerable<JObject> msgs)
+        {
+            return new JObject { ["id"] = id, ["title"] = title, ["chunks"] = new JArray(new JObject { ["title"] = title, ["msgs"] = new JArray(msgs) }) };
+        }
+
+        static JObject About(Account s) { return new JObject { ["userId"] = s.userId, ["fbId"] = s.fbId, ["team"] = new JObject { ["id"] = s.teamId } }; }
+        static int HandNet(Hand h) { return h.won[0] + h.refunded[0] - h.spent[0]; }
+
+        /// <summary>The news about the stand-in players (InterNews): the teammate's best recorded hand
+        /// (code 2, replayed with commentary from its button) and the other's match or best pot (code 1,
+        /// to congratulate).</summary>
+        public static List<JObject> News(Account mate, Account other)
+        {
+            Match rm = mate.matches[0], sm = other.matches[0];
+            Hand rh = rm.hands.OrderByDescending(HandNet).First(), sh = sm.hands.OrderByDescending(HandNet).First();
+            var watch = new JObject { ["code"] = 2, ["userId"] = mate.userId, ["teamId"] = mate.teamId, ["aboutUser"] = About(mate),
+                ["msg"] = mate.firstName + " " + mate.lastName + " won " + HandNet(rh) + " chips in hand " + (rh.cycleNum + 1) + " of a " + rm.matchType["title"] + " match.",
+                ["addl"] = rh.resultStrs[0] != string.Empty ? "Showdown with " + rh.resultStrs[0].Replace("-", " ") + "." : "Everyone else folded.",
+                ["aboutHand"] = new JObject { ["seriesId"] = rm.seriesId, ["playerId"] = rm.playerId, ["cycleNum"] = rh.cycleNum }, ["canCongratulate"] = false };
+            var cheer = new JObject { ["code"] = 1, ["userId"] = other.userId, ["teamId"] = other.teamId, ["aboutUser"] = About(other),
+                ["msg"] = other.firstName + " " + other.lastName + (sm.userPlace == 1 ? " won a " + sm.matchType["title"] + " match with a net of " + sm.Net(0) + " chips."
+                    : " took a pot of " + sh.won.Sum() + " chips in a " + sm.matchType["title"] + " match."),
+                ["addl"] = string.Empty, ["canCongratulate"] = true, ["congratulatoryText"] = "Way to go, " + other.firstName + "!" };
+            return new List<JObject> { new JObject { ["__type"] = "InterNews", ["id"] = 5, ["news"] = watch, ["aboutFollowee"] = true },
+                new JObject { ["__type"] = "InterNews", ["id"] = 5, ["news"] = cheer, ["aboutFollowee"] = false } };
+        }
+
+        /// <summary>The page shown before the match selector once the user has finished a match: the
+        /// wall of fame (id 2, which asks players without Facebook to connect), a bonus recap and a tip.</summary>
+        public static List<JObject> Casino(Account a, IEnumerable<Account> others)
+        {
+            var fames = new[] { a }.Concat(others).OrderByDescending(x => x.matchWins).Select(x => new JObject { ["userId"] = x.userId,
+                ["firstName"] = x.firstName, ["lastName"] = x.lastName, ["fbId"] = x.fbId ?? string.Empty, ["teamId"] = x.teamId,
+                ["description"] = x.matchWins + (x.matchWins == 1 ? " Match Win" : " Match Wins") + (x.cheers > 0 ? "\n" + x.cheers + (x.cheers == 1 ? " Cheer" : " Cheers") : string.Empty) });
+            int done = a.matches.Count(m => m.finished);
+            var bonus = new JObject { ["shortDesc"] = "Winner's Circle", ["footnote"] = "Every match win puts you higher on the Wall Of Fame.",
+                ["recapBody"] = "You have finished " + done + (done == 1 ? " match" : " matches") + " and won " + a.matchWins + "." };
+            return new List<JObject> {
+                new JObject { ["__type"] = "InterWallOfFame", ["id"] = 2, ["fames"] = new JArray(fames) },
+                new JObject { ["__type"] = "InterBonusRecap", ["id"] = 6, ["msgId"] = 61, ["bonus"] = bonus },
+                new JObject { ["__type"] = "InterTextMessage", ["id"] = 7, ["msgId"] = 71, ["channel"] = 3, ["actionId"] = 0,
+                    ["msg"] = "Every hand of a match can be replayed from its Hand History in the lobby.", ["addl"] = string.Empty,
+                    ["link"] = "http://www.cardgame.example/faq/", ["buttonText"] = "Read The FAQ" } };
+        }
+
+        /// <summary>Sharing a finished match's result (id 2).</summary>
+        public static JObject Share(Match m)
+        {
+            return new JObject { ["__type"] = "InterShare", ["id"] = 2, ["offerMsg"] = "Tell your friends how your match went!",
+                ["shareOptions"] = new JArray(new JObject { ["shareId"] = 1, ["shareText"] = "I just finished " + Ordinal(m.userPlace) + " in a " + m.matchType["title"] + " match!" },
+                    new JObject { ["shareId"] = 2, ["shareText"] = "Come play a hand of cards with me." }) };
+        }
+
+        public static JObject Survey()
+        {
+            return new JObject { ["__type"] = "InterRatingSurvey", ["id"] = 8, ["msgId"] = 81, ["msg"] = "Are you enjoying the game?",
+                ["addl"] = "Your answer helps us make it better." };
         }
 
         public static string Ordinal(int place)

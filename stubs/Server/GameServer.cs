@@ -1,7 +1,9 @@
 // Stand-in for the game's server: an HTTP listener on 127.0.0.1 that answers the client's web
 // service calls (src/Api.cs) with {resultCode: 0, resultBody: ...} or, when it refuses,
 // {resultCode: -1, resultBody: [{errCode, errMsg}]}. Players, settings, matches, hands, purchases
-// and reported events are kept in memory, so later answers follow from what was sent.
+// and reported events are kept in memory, so later answers follow from what was sent. Two stand-in
+// other players with one played match each give the news, the wall of fame and a private match
+// invitation (sent once the user connects with Facebook).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -19,7 +21,9 @@ namespace ServerStandIn
     public class Account
     {
         public string userId, token, email, pwd, firstName, lastName, fbId;
-        public int gold = 1000, goldWon, matchWins;
+        public int gold = 1000, goldWon, matchWins, teamId = 1, cheers;
+        /// <summary>The interstitials shown once: the news, the page before the match selector, the survey.</summary>
+        public bool newsShown, casinoShown, surveyed;
         public JObject settings = new JObject();
         public List<Match> matches = new List<Match>();
         public List<JObject> purchases = new List<JObject>(), events = new List<JObject>();
@@ -36,6 +40,9 @@ namespace ServerStandIn
         public IList<Account> Accounts { get { return accounts; } }
         /// <summary>Messages the client logged (/ws/1/log), in arrival order.</summary>
         public readonly List<string> clientLog = new List<string>();
+        /// <summary>The stand-in other players (not among Accounts): a teammate and a player of another team.</summary>
+        public readonly Account mate, other;
+        readonly List<Account> standIns = new List<Account>();
         HttpListener listener;
         int nextId = 1000, seed;
 
@@ -47,6 +54,26 @@ namespace ServerStandIn
             this.seed = seed == 0 ? Environment.TickCount : seed;
             var a = NewAccount();
             a.email = SeedEmail; a.pwd = SeedPassword; a.firstName = "Pat"; a.lastName = "Player";
+            mate = StandIn("9001", "Rosa", "Rivera", 1, 21);
+            other = StandIn("9002", "Sam", "Stone", 2, 12);
+        }
+
+        /// <summary>A stand-in other player (no login) who has played one match to its end, always calling;
+        /// without a Facebook id, so that no photo of theirs is asked of Facebook.</summary>
+        Account StandIn(string id, string first, string last, int team, int typeId)
+        {
+            var s = new Account { userId = id, token = Guid.NewGuid().ToString("N"), firstName = first, lastName = last, fbId = string.Empty, teamId = team };
+            standIns.Add(s);
+            var m = new Match(s, id + "01", id + "02", Catalog.TypeById(typeId), 0, seed + typeId);
+            s.matches.Add(m);
+            for (int i = 0; i < 100 && !m.finished; i++)
+            {
+                Hand h = m.Deal();
+                h.Begin();
+                string e;
+                for (int k = 0; k < 50 && !h.done; k++) h.Decide("call", 0, 0, out e);
+            }
+            return s;
         }
 
         public void Start(int port)
@@ -211,20 +238,24 @@ namespace ServerStandIn
                     a.fbId = Str(req, "fbId");
                     if (Str(req, "firstName") != string.Empty) a.firstName = Str(req, "firstName");
                     if (Str(req, "lastName") != string.Empty) a.lastName = Str(req, "lastName");
+                    // a Facebook friend (the teammate) invites the newly connected player to the series of their private match
+                    if (a.fbId != string.Empty && !a.matches.Any(m => m.invite != null))
+                        a.matches.Add(new Match(a, mate.matches[0].seriesId, (++nextId).ToString(), mate.matches[0].matchType, 0, seed + nextId) { invite = mate.matches[0] });
                     return Login(a, true);
                 case "/ws/1/userState":
                     return Ok(new JObject { ["userData"] = Catalog.UserData(a, false), ["userSettings"] = a.settings.DeepClone(),
                         ["prizeCalculatorSetup"] = new JObject { ["pcPreferredBet"] = Math.Min(100, a.gold), ["pcRecommendedLabel"] = "Choose Your Bet" },
-                        ["openInviteCount"] = 0, ["interSets"] = new JArray() });
+                        ["openInviteCount"] = a.matches.Count(m => m.Pending && !m.Expired), ["interSets"] = UserStateSets(a, (bool?)req["forNewMatch"] == true) });
                 case "/ws/2/lobby":
                 {
-                    var open = a.matches.Where(m => !m.finished && !m.Expired).Reverse();
-                    var past = a.matches.Where(m => m.finished || m.Expired).Reverse().Take(10);
+                    var open = a.matches.Where(m => !m.finished && !m.Expired && !m.Pending).Reverse();
+                    var past = a.matches.Where(m => (m.finished || m.Expired) && !m.Pending).Reverse().Take(10);
                     return Msg(new JObject {
-                        ["generalMessage"] = a.matches.Count == 0 ? "Welcome, " + a.firstName + "! Start a new match to play." : string.Empty,
+                        ["generalMessage"] = a.matches.All(m => m.Pending) ? "Welcome, " + a.firstName + "! Start a new match to play." : string.Empty,
                         ["openMatches"] = new JArray(open.Select(m => Catalog.Snapshot(m, true))),
                         ["pastMatches"] = new JArray(past.Select(m => Catalog.Snapshot(m, true))),
-                        ["currentBonusRecaps"] = new JArray(), ["upcomingBonusRecaps"] = new JArray(), ["invites"] = new JArray() });
+                        ["currentBonusRecaps"] = new JArray(), ["upcomingBonusRecaps"] = new JArray(),
+                        ["invites"] = new JArray(a.matches.Where(m => m.Pending && !m.Expired).Select(Catalog.InviteJson)) });
                 }
                 case "/ws/1/settings":
                     if (req["movement"] == null) return Msg(new JObject { ["userSettings"] = a.settings.DeepClone() });
@@ -250,7 +281,10 @@ namespace ServerStandIn
                     a.matches.Add(m);
                     var welcome = new JObject { ["__type"] = "InterMatchWelcome", ["id"] = 1, ["matchType"] = type, ["price"] = price,
                         ["prizePool"] = m.prizePool, ["expiresMillis"] = m.expiresMillis, ["addlMsg"] = "Good luck at the table!" };
-                    return Interstitial(m, (string)type["title"], welcome, false);
+                    if (m.matchTypeId >= 21)   // a private match: invite friends to it
+                        return Interstitial(m, false, Catalog.Set(1, (string)type["title"], new[] { welcome,
+                            new JObject { ["__type"] = "InterInvite", ["id"] = 2, ["series"] = Catalog.SeriesJson(m), ["player"] = Catalog.SeriesPlayerJson(m) } }));
+                    return Interstitial(m, false, Catalog.Set(1, (string)type["title"], new[] { welcome }));
                 }
                 case "/ws/1/startSeries":
                 case "/ws/1/nextCycle":
@@ -285,6 +319,8 @@ namespace ServerStandIn
                     Match m = FindMatch(a, Str(req, "playerId"));
                     if (m == null || m.Current == null) return Err("We couldn't find that match.", 30);
                     a.events.Add(req);
+                    var sa = req["sideAction"] as JObject;
+                    if (sa != null) m.Current.TakeSide(Int(sa, "code"), Int(sa, "userWon"));
                     return Ok(new JObject { ["cycle"] = m.Current.CycleJson() });
                 }
                 case "/ws/1/getSeries":
@@ -299,10 +335,13 @@ namespace ServerStandIn
                 }
                 case "/ws/1/replayCycle":
                 {
-                    Match m = a.matches.FirstOrDefault(x => x.playerId == Str(req, "playerId") || x.seriesId == Str(req, "seriesId"));
+                    // the user's own player, another player's (a news item's hand), else the user's match of the series
+                    string pid = Str(req, "playerId");
+                    Match m = a.matches.FirstOrDefault(x => x.playerId == pid) ?? accounts.Concat(standIns).SelectMany(x => x.matches).FirstOrDefault(x => x.playerId == pid)
+                        ?? a.matches.FirstOrDefault(x => x.seriesId == Str(req, "seriesId"));
                     int n = Int(req, "cycleNum");
                     if (m == null || n < 0 || n >= m.hands.Count) return Err("We couldn't find that hand.", 35);
-                    return Timeline(m.hands[n], m.hands[n].Record(false), false);
+                    return Timeline(m.hands[n], Int(req, "commentate") == 1 ? m.hands[n].Commented() : m.hands[n].Record(false), false);
                 }
                 case "/ws/1/interstitial":
                 {
@@ -314,12 +353,21 @@ namespace ServerStandIn
                     int next = m.CyclesCompleted / Math.Max(1, m.blindSteps);
                     var chips = new JObject { ["__type"] = "InterChipStatus", ["id"] = 1, ["statuses"] = statuses,
                         ["nextSmallBlind"] = 10 << Math.Min(next, 10), ["nextBigBlind"] = 20 << Math.Min(next, 10) };
-                    if (!m.finished) return Interstitial(m, "Standings", chips, true);
+                    if (!m.finished)
+                    {
+                        var news = a.newsShown ? new List<JObject>() : Catalog.News(mate, other);
+                        a.newsShown = true;
+                        return Interstitial(m, true, Catalog.Set(1, "Standings", new[] { chips }.Concat(news)));
+                    }
                     var done = new JObject { ["__type"] = m.elimination ? "InterEliminationFinished" : "InterMatchFinished", ["id"] = 4,
                         ["matchType"] = m.matchType, ["userPlace"] = m.userPlace, ["userPlaceStr"] = Catalog.Ordinal(m.userPlace),
                         ["userPayout"] = m.userPayout, ["recruitEnabled"] = false,
                         ["addlMsg"] = "You finished with a net of " + m.Net(Match.UserSeat) + " chips." };
-                    return Interstitial(m, "Match Complete", done, true, chips);
+                    // sharing the result on the same page; the survey, once, on a page of its own (it retitles its page)
+                    var sets = new List<JObject> { Catalog.Set(1, "Match Complete", new[] { done, chips, Catalog.Share(m) }) };
+                    if (!a.surveyed) sets.Add(Catalog.Set(4, "Your Opinion", new[] { Catalog.Survey() }));
+                    a.surveyed = true;
+                    return Interstitial(m, true, sets.ToArray());
                 }
                 case "/ws/1/matchHistory":
                 {
@@ -334,8 +382,13 @@ namespace ServerStandIn
                     a.gold += Int(req, "numCoins");
                     return Ok(new JObject { ["confirmedSku"] = Str(req, "sku") });
                 }
-                case "/ws/1/news":
                 case "/ws/1/congratulate":
+                {
+                    var to = accounts.Concat(standIns).FirstOrDefault(x => x.userId == Str(req, "forUserId"));
+                    if (to != null) to.cheers++;
+                    goto case "/ws/1/news";
+                }
+                case "/ws/1/news":
                 case "/ws/1/doShare":
                 case "/ws/1/recruit":
                 case "/ws/1/event":
@@ -347,15 +400,25 @@ namespace ServerStandIn
             return null;
         }
 
-        /// <summary>MsgInterstitial: one page of interstitial messages for the match.</summary>
-        static JObject Interstitial(Match m, string title, JObject msg, bool started, JObject second = null)
+        /// <summary>The sets shown before the match selector on New Match, once the user has finished a
+        /// match: the news (unless seen between hands) and the casino page; each only once.</summary>
+        JArray UserStateSets(Account a, bool forNewMatch)
         {
-            var msgs = new JArray(msg);
-            if (second != null) msgs.Add(second);
-            var set = new JObject { ["id"] = 1, ["title"] = title, ["chunks"] = new JArray(new JObject { ["title"] = title, ["msgs"] = msgs }) };
+            var sets = new JArray();
+            if (!forNewMatch || a.casinoShown || !a.matches.Any(m => m.finished)) return sets;
+            a.casinoShown = true;
+            if (!a.newsShown) sets.Add(Catalog.Set(2, "Late Breaking News", Catalog.News(mate, other)));
+            a.newsShown = true;
+            sets.Add(Catalog.Set(3, "Around The Casino", Catalog.Casino(a, new[] { mate, other })));
+            return sets;
+        }
+
+        /// <summary>MsgInterstitial: pages (sets) of interstitial messages for the match.</summary>
+        static JObject Interstitial(Match m, bool started, params JObject[] sets)
+        {
             return Msg(new JObject { ["expiresMillis"] = m.expiresMillis, ["seriesPlayer"] = Catalog.SeriesPlayerJson(m),
                 ["cycleIsStarted"] = started, ["cycleIsFinished"] = started, ["seriesIsFinished"] = m.finished,
-                ["sets"] = new JArray(set), ["showAd"] = false, ["showMainMenu"] = m.finished });
+                ["sets"] = new JArray(sets), ["showAd"] = false, ["showMainMenu"] = m.finished });
         }
     }
 }

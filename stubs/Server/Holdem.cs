@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the matches and the hold'em hands it deals, as the timelines the
-// client's table plays (cells of events "rb", "dc", "mb", "gb", "crs", "cr"). Opponents follow one
-// fixed simple rule; hands are ranked by pairs, trips and quads only (no straights or flushes).
+// client's table plays (cells of events "rb", "dc", "mb", "gb", "crs", "cr", and "an" for side
+// actions and replay commentary). Opponents follow one fixed simple rule; hands are ranked by pairs,
+// trips and quads only (no straights or flushes).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +28,9 @@ namespace ServerStandIn
         public bool finished, paid;
         public int userPlace, userPayout;
         public Random rng;
+        /// <summary>For a private match the user was invited to: the inviter's own match of the series
+        /// (the inviter sits in seat 1); the invitation is open until the user plays a hand.</summary>
+        public Match invite;
 
         public Match(Account owner, string seriesId, string playerId, JObject matchType, int price, int seed)
         {
@@ -50,8 +54,9 @@ namespace ServerStandIn
         public int N { get { return numOpps + 1; } }
         public Hand Current { get { return hands.Count == 0 ? null : hands[hands.Count - 1]; } }
         public int CyclesCompleted { get { return hands.Count(h => h.done); } }
-        public string FirstName(int s) { return s == UserSeat ? owner.firstName : names[(s - 1) % names.Length].Split(' ')[0]; }
-        public string LastName(int s) { return s == UserSeat ? owner.lastName : names[(s - 1) % names.Length].Split(' ')[1]; }
+        public string FirstName(int s) { return s == UserSeat ? owner.firstName : invite != null && s == 1 ? invite.owner.firstName : names[(s - 1) % names.Length].Split(' ')[0]; }
+        public string LastName(int s) { return s == UserSeat ? owner.lastName : invite != null && s == 1 ? invite.owner.lastName : names[(s - 1) % names.Length].Split(' ')[1]; }
+        public bool Pending { get { return invite != null && hands.Count == 0; } }
         /// <summary>The match's net of a seat: its chips less what it started with and bought back.</summary>
         public int Net(int s) { return stacks[s] - StartStack * (1 + rebuysGiven[s]); }
         public bool Expired { get { return expiresMillis <= Catalog.NowMillis(); } }
@@ -105,6 +110,11 @@ namespace ServerStandIn
         public JObject pending;
         List<JObject> fresh = new List<JObject>();
         int N { get { return m.N; } }
+        /// <summary>This hand's side offer or bonus challenge (the "an" cell's mga), whether it was
+        /// made and taken, and what it has brought the user so far.</summary>
+        public JObject side;
+        public bool sideAsked, sideTaken;
+        public int sideNet;
 
         public Hand(Match m, int cycleNum)
         {
@@ -260,7 +270,7 @@ namespace ServerStandIn
         void AskUser()
         {
             int u = Match.UserSeat, owe = currentBet - bets[u];
-            int maxVol = Math.Max(0, stacks[u] - owe);
+            int maxVol = Math.Max(0, stacks[u] - owe - OfferSide());   // an accepted side bet's cost must still fit
             if (Enumerable.Range(0, N).Count(s => s != u && CanAct(s)) == 0) maxVol = 0;   // nobody left to raise against
             var need = new JObject { ["id"] = owe > 0 ? 5 : 4, ["name"] = owe > 0 ? "Bet Owed" : "Bet Option", ["amt"] = owe, ["roundStr"] = roundNames[round] };
             var body = new JObject {
@@ -270,6 +280,45 @@ namespace ServerStandIn
             pending = Cell("gb", body);
             fresh.Add(pending);
             awaiting = true;
+        }
+
+        /// <summary>Every third hand, at the user's first decision before the flop, an opponent makes a
+        /// side offer (code 1: pay 25 now, get 60 back if the river card is black) or, every sixth, a
+        /// bonus challenge (code 2: guess the suit of the first flop card for 40); an "an" cell carries
+        /// it, just before the decision request. Returns what taking it would cost the user.</summary>
+        int OfferSide()
+        {
+            int u = Match.UserSeat, o = Enumerable.Range(1, N - 1).FirstOrDefault(Live);
+            if (sideAsked || round != 0 || cycleNum % 3 != 2 || o == 0) return 0;
+            sideAsked = true;
+            string name = m.FirstName(o);
+            if (cycleNum % 6 == 2)
+            {
+                if (stacks[u] - (currentBet - bets[u]) < 100) return 0;
+                side = new JObject { ["__type"] = "GeMakeOffer", ["seat"] = o, ["code"] = 1, ["title"] = "Side Bet",
+                    ["description"] = name + " offers you a side bet: pay 25 chips now, and if the river card is black you get 60 back.",
+                    ["footnote"] = "Settled when the hand is over, whoever wins the pot.", ["recap"] = "Side bet on a black river",
+                    ["yesTerm"] = "Take The Bet", ["noTerm"] = "No Thanks", ["cost"] = 25, ["prize"] = 60 };
+            }
+            else side = new JObject { ["__type"] = "GeBonusChallenge", ["seat"] = o, ["code"] = 2, ["prize"] = 40,
+                ["correctIndex"] = "hdcs".IndexOf(board[0][1]), ["title"] = "Bonus Challenge",
+                ["description"] = name + " challenges you: guess the suit of the first flop card and win 40 chips.",
+                ["footnote"] = "A wrong guess costs nothing.", ["recap"] = "Bonus challenge on the flop",
+                ["yesTerm"] = "Lock It In", ["noTerm"] = "Pass", ["options"] = new JArray("Hearts", "Diamonds", "Clubs", "Spades") };
+            Add("an", new JObject { ["st"] = o, ["pb"] = 0, ["say"] = "Care for a little side action?", ["pa"] = 0.5, ["or"] = false, ["mga"] = side });
+            Add("an", new JObject { ["st"] = -1, ["pb"] = 0.3, ["say"] = string.Empty, ["pa"] = 0, ["or"] = false });   // a beat, so the table stops on the offer before the decision request
+            return (int?)side["cost"] ?? 0;
+        }
+
+        /// <summary>The user's yes to this hand's offer or challenge (once, while the hand is on): a side
+        /// bet's cost is paid now; a challenge pays its prize when the client reports the right guess.</summary>
+        public bool TakeSide(int code, int userWon)
+        {
+            if (side == null || sideTaken || done || code != (int)side["code"]) return false;
+            sideTaken = true;
+            sideNet = code == 1 ? -(int)side["cost"] : userWon == (int)side["prize"] ? userWon : 0;
+            stacks[Match.UserSeat] += sideNet;
+            return true;
         }
 
         /// <summary>Refunds the uncalled part of the top bet, then pays each pot level to its best
@@ -300,6 +349,7 @@ namespace ServerStandIn
                 stacks[s] += won[s] + refunded[s];
                 if (showdown && Live(s)) resultStrs[s] = Describe(holes[s].Concat(board));
             }
+            if (sideTaken && (int)side["code"] == 1 && "cs".IndexOf(board[4][1]) >= 0) { sideNet += (int)side["prize"]; stacks[Match.UserSeat] += (int)side["prize"]; }
             var active = new JArray(Enumerable.Range(0, N).Select(Live));
             var strs = new JArray(resultStrs);
             Add("crs", new JObject { ["active"] = active, ["reactions"] = new JArray(), ["handResultStrs"] = strs, ["splitPot"] = splitPot });
@@ -309,7 +359,7 @@ namespace ServerStandIn
             var zeros = new JArray(new int[N]);
             Add("cr", new JObject {
                 ["active"] = active, ["amtsSpent"] = new JArray(spent), ["amtsWon"] = new JArray(won), ["amtsRefunded"] = new JArray(refunded),
-                ["sideActionNets"] = zeros, ["afterStacks"] = new JArray(stacks), ["newUserNet"] = m.Net(Match.UserSeat),
+                ["sideActionNets"] = new JArray(Enumerable.Range(0, N).Select(s => s == Match.UserSeat ? sideNet : 0)), ["afterStacks"] = new JArray(stacks), ["newUserNet"] = m.Net(Match.UserSeat),
                 ["rebuysNeededOldSeats"] = zeros, ["rebuysNeededNewSeats"] = zeros, ["splitPot"] = splitPot,
                 ["handResultStrs"] = strs, ["killDeadPlayers"] = m.elimination });
         }
@@ -390,17 +440,33 @@ namespace ServerStandIn
         public JObject Bundle(IEnumerable<JObject> cellsToSend, bool isResumption)
         {
             JObject chatter = null;
-            if (done)
-            {
-                int w = Enumerable.Range(0, N).OrderByDescending(s => won[s]).First();
-                chatter = new JObject { ["isSideActionSummary"] = false, ["title"] = "From The Rail",
-                    ["msg"] = m.FirstName(w) + " takes a pot of " + won.Sum() + (resultStrs[w] != string.Empty ? " with " + resultStrs[w].Replace("-", " ") : string.Empty) + ".",
-                    ["signature"] = "The Crowd" };
-            }
+            if (done && sideTaken)
+                chatter = new JObject { ["isSideActionSummary"] = true, ["title"] = "Side Action",
+                    ["msg"] = (string)side["recap"] + ": " + (sideNet > 0 ? "+" : string.Empty) + sideNet + " chips.", ["signature"] = string.Empty };
+            else if (done)
+                chatter = new JObject { ["isSideActionSummary"] = false, ["title"] = "From The Rail", ["msg"] = PotStory(), ["signature"] = "The Crowd" };
             var tl = new JObject { ["cycle"] = CycleJson(), ["timeline"] = new JObject { ["cells"] = new JArray(cellsToSend.Select(c => new JObject { ["e"] = new JArray(c) })) },
                 ["chatter"] = chatter, ["isResumption"] = isResumption };
             int u = Match.UserSeat;
             return new JObject { ["tl"] = tl, ["userIsDone"] = done || folded[u] || stacks[u] == 0 };
+        }
+
+        string PotStory()
+        {
+            int w = Enumerable.Range(0, N).OrderByDescending(s => won[s]).First();
+            return m.FirstName(w) + " takes a pot of " + won.Sum() + (resultStrs[w] != string.Empty ? " with " + resultStrs[w].Replace("-", " ") : string.Empty) + ".";
+        }
+
+        /// <summary>The finished hand with commentary for a news replay: the first commentator
+        /// introduces it, the second tells the result just before it is shown.</summary>
+        public List<JObject> Commented()
+        {
+            var all = Record(false);
+            all.Insert(0, Cell("an", new JObject { ["st"] = -1, ["pb"] = 0, ["pa"] = 2.5, ["or"] = true,
+                ["say"] = "Here is " + m.FirstName(0) + " " + m.LastName(0) + " in hand " + (cycleNum + 1) + ". Keep an eye on the hidden camera." }));
+            int i = all.FindIndex(c => (string)c["i"] == "crs");
+            all.Insert(i < 0 ? all.Count : i, Cell("an", new JObject { ["st"] = -2, ["pb"] = 0, ["pa"] = 2, ["or"] = true, ["say"] = done ? PotStory() : "Still being played." }));
+            return all;
         }
 
         /// <summary>The whole hand so far, with the pending decision request at its end.</summary>
