@@ -47,8 +47,8 @@ namespace ServerStandIn
                 new JObject { ["groupName"] = "Pro", ["level"] = 3, ["minGold"] = 10000, ["defaultBet"] = 500 });
             var rest = new JObject {
                 ["freerollGold"] = 100, ["casinoFee"] = 5, ["casinoPct"] = 0.1f,
-                ["storeTitle"] = "Gold Coin Store", ["priceTag100"] = "100 Gold Coins", ["priceTag1000"] = "1,000 Gold Coins", ["priceTag10000"] = "10,000 Gold Coins",
-                ["recruitEnabled"] = false, ["recruitTitle"] = "Recruit Friends", ["recruitMsg"] = "Invite your friends to play with you.",
+                ["storeTitle"] = "Gold Coin Store", ["priceTag100"] = "\n100 Gold Coins", ["priceTag1000"] = "\n1,000 Gold Coins", ["priceTag10000"] = "\n10,000 Gold Coins",
+                ["recruitEnabled"] = true, ["recruitTitle"] = "Recruit Friends", ["recruitMsg"] = "Invite your friends to play with you.",
                 ["recruitMainMenuButton"] = "Recruit Friends", ["recruitInfoButton"] = "Recruit Friends", ["recruitDoButton"] = "Invite",
                 ["recruitFbTitle"] = "Play Cards With Me", ["recruitFbMsg"] = "Come play a hand with me.",
                 ["inviteButton"] = "Add Friends", ["inviteMsg"] = "Invite friends to this match.",

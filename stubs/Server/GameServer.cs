@@ -361,7 +361,7 @@ namespace ServerStandIn
                     }
                     var done = new JObject { ["__type"] = m.elimination ? "InterEliminationFinished" : "InterMatchFinished", ["id"] = 4,
                         ["matchType"] = m.matchType, ["userPlace"] = m.userPlace, ["userPlaceStr"] = Catalog.Ordinal(m.userPlace),
-                        ["userPayout"] = m.userPayout, ["recruitEnabled"] = false,
+                        ["userPayout"] = m.userPayout, ["recruitEnabled"] = true,
                         ["addlMsg"] = "You finished with a net of " + m.Net(Match.UserSeat) + " chips." };
                     // sharing the result on the same page; the survey, once, on a page of its own (it retitles its page)
                     var sets = new List<JObject> { Catalog.Set(1, "Match Complete", new[] { done, chips, Catalog.Share(m) }) };

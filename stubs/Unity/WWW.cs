@@ -1,5 +1,6 @@
 // Stand-in for Unity's legacy UnityEngine.WWW (engine not available here): the real HTTP call, made
-// with HttpClient as soon as the object is built (GET, or POST with the body and headers given).
+// with HttpClient as soon as the object is built (GET, or POST with the body and headers given). This
+// machine has no network beyond itself, so an address off it fails at once, as an offline device does.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -35,6 +36,7 @@ namespace UnityEngine
         {
             try
             {
+                if (!req.RequestUri.IsLoopback) throw new HttpRequestException("Cannot resolve destination host");
                 using (var resp = await client.SendAsync(req, cancel.Token).ConfigureAwait(false))
                 {
                     body = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);

@@ -64,6 +64,23 @@ namespace Jobs
         }
 
         [Fact]
+        public void Statuses()
+        {
+            using (var g = new JobScreen())
+            {
+                g.RunUntil("[button: Main Menu]");
+                g.Do("click main menu");
+                g.RunUntil("[button: Status Levels]");
+                g.Do("click status levels");
+                string levels = g.RunUntil("Lifetime Gold: 10,000");
+                Assert.Contains("Lifetime Gold: 1,000", levels);
+                g.Do("click back");
+                g.RunUntil("[button: Your Account]");
+                g.AssertNoErrors();
+            }
+        }
+
+        [Fact]
         public void Lobby()
         {
             using (var g = new JobScreen())
@@ -383,6 +400,14 @@ namespace Jobs
                 g.Do("click connect with facebook");
                 g.RunUntil(s => !string.IsNullOrEmpty(g.Player.fbId), "the Facebook id at the server");
                 Assert.DoesNotContain("Connect With Facebook", g.RunUntil("[button: Your Account]"));
+
+                // Recruit friends: the Facebook request's invitees go to the server.
+                g.Do("click recruit friends");
+                g.RunUntil("[button: Invite]");
+                g.Do("click invite");
+                g.RunUntil(s => System.Array.Exists(g.Player.events.ToArray(), e => (string)e["call"] == "/ws/1/recruit"), "the recruit call");
+                g.RunUntil("[button: Refresh Lobby]");
+                g.Do("click main menu");
 
                 // Share a finished match's result.
                 g.ServerMatch(11, 0, 9);
