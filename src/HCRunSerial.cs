@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Runs its steps one after another. A step that finishes hands over to the next one in the same
-/// frame, so a run of instant steps completes at once.
+/// Runs its steps one after another. A step that finishes hands over to the next one on the next
+/// frame, so a step that pauses its executor (an offer, a challenge) holds back the steps after it.
 /// </summary>
 public class HCRunSerial : HCRunnable
 {
@@ -39,7 +39,7 @@ public class HCRunSerial : HCRunnable
 
     public bool Tick()
     {
-        while (index < steps.Count && steps[index].Tick())
+        if (index < steps.Count && steps[index].Tick())
             index++;
         return Finished();
     }

@@ -306,7 +306,6 @@ namespace ServerStandIn
                 ["footnote"] = "A wrong guess costs nothing.", ["recap"] = "Bonus challenge on the flop",
                 ["yesTerm"] = "Lock It In", ["noTerm"] = "Pass", ["options"] = new JArray("Hearts", "Diamonds", "Clubs", "Spades") };
             Add("an", new JObject { ["st"] = o, ["pb"] = 0, ["say"] = "Care for a little side action?", ["pa"] = 0.5, ["or"] = false, ["mga"] = side });
-            Add("an", new JObject { ["st"] = -1, ["pb"] = 0.3, ["say"] = string.Empty, ["pa"] = 0, ["or"] = false });   // a beat, so the table stops on the offer before the decision request
             return (int?)side["cost"] ?? 0;
         }
 

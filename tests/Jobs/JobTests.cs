@@ -150,6 +150,7 @@ namespace Jobs
                 g.PlayUntil("Hand 2 of 10");
                 g.PlayUntil("[button: Take The Bet]");
                 Assert.Contains("Hand 3 of 10", g.Screen);
+                Assert.DoesNotContain("[button: Fold]", g.Screen);   // the table waits on the offer
                 g.Do("click take the bet");
                 g.RunUntil(s => g.Sent("sideAction") != null, "the side bet at the server");
                 g.PlayUntil("Hand 4 of 10");

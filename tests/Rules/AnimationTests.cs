@@ -48,7 +48,7 @@ public class AnimationTests
         Assert.Equal(new Vector3(100, 200, 0), image.transform.localPosition);
         Assert.Equal(new Vector2(30, 50), image.GetComponent<RectTransform>().sizeDelta);
         Assert.Equal(0f, image.color.a);
-        GameScene.Steps(2, 0.25f);
+        GameScene.Steps(3, 0.25f);   // the text fade starts on the frame after the parallel ends
         Assert.Equal(0.5f, text.color.a, 3);
         GameScene.Steps(2, 0.25f);
         Assert.Equal(0f, text.color.a);
@@ -110,6 +110,7 @@ public class AnimationTests
             new HCActionFadeImage("fade gone card", 1f, 0f, new HCDuration(1f), HCEasing.Linear).Runner(null),
             new HCActionDelegate("next", () => after = true).runner));
         ex.Run();
+        EngineLoop.Step(0.02f);
         EngineLoop.Step(0.02f);
         Assert.True(after);
     }
