@@ -28,12 +28,7 @@ public class Failure {
     /// After a next hand, series or replay of the series could not be had: the message, then the
     /// lobby, which lists the match to resume.
     /// </summary>
-    public static Api.FailureHdlr pathsAfterGetHandAttempt = new Api.FailureHdlr(
-        err => {
-            SceneMgr.HideCurtain();
-            MessageForm.ShowSystemMessage(Utils.ErrMsg(err), () => { Singleton<Dispatcher>.i.Lobby(true); });
-        }
-    );
+    public static Api.FailureHdlr pathsAfterGetHandAttempt = new Api.FailureHdlr(Utils.MainShellErrHandler);
 
     /// <summary>
     /// After a decision (or the interstitial that follows a level) was not taken: the message, then

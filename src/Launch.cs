@@ -59,9 +59,7 @@ public class Launch : MonoBehaviour {
 	}
 
 	protected void AfterUserState(string js) {
-		JsonReaderSettings jrSettings = new JsonReaderSettings();
-		jrSettings.TypeHintName = "__type";
-		UserStateBody body = new JsonReader(js, jrSettings).Deserialize<UserStateResult>().resultBody;
+		UserStateBody body = Utils.deserialize<UserStateResult>(js).resultBody;
 		User.Update(body.userData, body.userSettings, true);
 		PrizeCalculator.setup = body.prizeCalculatorSetup;
 		Resume();
