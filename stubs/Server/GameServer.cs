@@ -418,7 +418,7 @@ namespace ServerStandIn
         {
             return Msg(new JObject { ["expiresMillis"] = m.expiresMillis, ["seriesPlayer"] = Catalog.SeriesPlayerJson(m),
                 ["cycleIsStarted"] = started, ["cycleIsFinished"] = started, ["seriesIsFinished"] = m.finished,
-                ["sets"] = new JArray(sets), ["showAd"] = false, ["showMainMenu"] = m.finished });
+                ["sets"] = new JArray(sets), ["showAd"] = false, ["showMainMenu"] = started });
         }
     }
 }

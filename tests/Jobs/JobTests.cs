@@ -174,6 +174,24 @@ namespace Jobs
         }
 
         [Fact]
+        public void LeavingAMatchForTheLobby()
+        {
+            using (var g = new JobScreen())
+            {
+                g.StartMatch("practice 1");
+                g.Do("slide speed 1");
+                g.PlayUntil("Standings");   // after hand 5
+                g.Do("click main menu");
+                g.Do("click lobby and new match setup");
+                Assert.Contains("(Current Table)", g.RunUntil("[button: Resume Match]"));
+                g.Do("click resume match");
+                g.RunUntil("Hand 6 of 10");
+                g.PlayUntil("Match Complete");
+                g.AssertNoErrors();
+            }
+        }
+
+        [Fact]
         public void Settings()
         {
             using (var g = new JobScreen())
