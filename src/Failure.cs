@@ -32,15 +32,15 @@ public class Failure {
 
     /// <summary>
     /// After a decision (or the interstitial that follows a level) was not taken: the message, then
-    /// on a network error the hand is asked for again, so the table resumes where it was; on the
-    /// server's refusal the lobby.
+    /// on a network error the series' latest hand is asked for from its start and the table rebuilt
+    /// with it, so the table shows the hand as the server has it; on the server's refusal the lobby.
     /// </summary>
     public static Api.FailureHdlr pathsAfterDecisionAttempt = new Api.FailureHdlr(
         err => {
             SceneMgr.HideCurtain();
             bool retry = err == Api.networkErr;
             MessageForm.ShowSystemMessage(Utils.ErrMsg(err), () => {
-                if (retry) SingletonViewBase<Table>.i.GetHand();
+                if (retry) SingletonViewBase<Table>.i.GetHand("1");
                 else Singleton<Dispatcher>.i.Lobby(true);
             });
         }

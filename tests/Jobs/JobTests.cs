@@ -192,6 +192,28 @@ namespace Jobs
         }
 
         [Fact]
+        public void DecisionFailingOnTheNetwork()
+        {
+            using (var g = new JobScreen())
+            {
+                string table = g.StartMatch("practice 1");
+                int port = g.Server.Port;
+                g.Server.Stop();
+                g.Do(table.Contains("[button: Call") ? "click call" : "click check");
+                g.RunUntil("System Message");
+                g.Server.Start(port);
+                g.Do("click done");
+                // The table shows the hand as the server has it, with the decision still owed.
+                g.RunUntil(s => s.Contains("[button: Fold]") && !SceneMgr.curtainUp, "the decision again");
+                Hand h = g.Player.matches.Single().Current;
+                Assert.Equal(h.spent.Sum(), Table.i.potImage.amt);
+                foreach (Player p in Table.i.players) Assert.Equal(h.stacks[p.seat], p.stack);
+                g.PlayUntil("Hand 2 of 10");
+                g.AssertNoErrors();
+            }
+        }
+
+        [Fact]
         public void Settings()
         {
             using (var g = new JobScreen())
