@@ -31,7 +31,7 @@ public class Launch : MonoBehaviour {
 		Begin();
 	}
 
-	protected void Begin() {
+	public void Begin() {
 		state = LaunchStates.Initializing;
 		SceneMgr.ShowCurtain();
 		THS.i.StartCoroutine(Api.Init(AfterInit, RetryAfter));

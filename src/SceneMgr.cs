@@ -11,11 +11,13 @@ public class SceneMgr : Singleton<SceneMgr> {
     protected static float curtainUpTime;
     /// <summary>
     /// Runs when the curtain times out or the stack runs empty: it asks for the lobby again and
-    /// shows it as a replacement.
+    /// shows it as a replacement; while the launcher is still getting the settings or signing the
+    /// player in, the start begins again instead.
     /// </summary>
     protected static AfterMsg curtainKilled = () => {
         THS i = SingletonViewBase<THS>.i;
-        i.StartCoroutine(Api.Lobby(Success.showLobby(), Failure.msgAndRetryLobby));
+        if (i.launcher.CurrStateIs(LaunchStates.Initializing) || i.launcher.CurrStateIs(LaunchStates.SigningIn)) i.launcher.Begin();
+        else i.StartCoroutine(Api.Lobby(Success.showLobby(), Failure.msgAndRetryLobby));
     };
 
     public GameObject stillWorking;

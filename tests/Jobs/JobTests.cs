@@ -3,6 +3,7 @@
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using ServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -209,6 +210,34 @@ namespace Jobs
                 Assert.Equal(h.spent.Sum(), Table.i.potImage.amt);
                 foreach (Player p in Table.i.players) Assert.Equal(h.stacks[p.seat], p.stack);
                 g.PlayUntil("Hand 2 of 10");
+                g.AssertNoErrors();
+            }
+        }
+
+        [Fact]
+        public void CurtainTimeOutWhileStarting()
+        {
+            using (var g = new JobScreen())
+            {
+                g.RunUntil("[button: New Match]");
+                int port = g.Server.Port;
+                g.Server.Stop();
+                var silent = new TcpListener(IPAddress.Loopback, port);   // takes the call and never answers
+                silent.Start();
+                try
+                {
+                    g.Build();   // a second start, with the kept player
+                    g.Do("wait " + (Config.revealCurtainSeconds + 1));
+                    g.RunUntil("not getting a response from our servers");
+                }
+                finally { silent.Stop(); }
+                g.Server.Start(port);
+                Thread.Sleep(500);   // the message is read: replies to calls sent just after the time-out are dropped
+                g.Do("click done");
+                g.RunUntil("[button: New Match]");
+                g.Do("click new match");
+                g.RunUntil("New Match Setup");
+                Assert.True(THS.i.launcher.CurrStateIs(LaunchStates.Ready));
                 g.AssertNoErrors();
             }
         }
