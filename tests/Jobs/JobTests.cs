@@ -1,8 +1,11 @@
 // One end-to-end test per job a person does in the game, through the text screen, against the server
 // stand-in (see JobScreen).
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using ServerStandIn;
 using UnityEngine;
@@ -164,15 +167,39 @@ namespace Jobs
         {
             using (var g = new JobScreen())
             {
+                // Two hands played, then the program ends.
                 g.StartMatch("practice 1");
-                g.Build();   // the program started again, with the same player and server
-                string table = g.RunUntil("Resuming Hand");
-                Assert.Contains("Hand 1 of 10", table);
                 g.PlayUntil("Hand 2 of 10");
+                g.PlayUntil("[button: Next Hand]");
+                g.Do("click next hand");
+                g.RunUntil("Hand 3 of 10");
+
+                // A second start as the README gives it, against the same server stand-in: no login
+                // form, the match's next hand at the table, and a decision in it reaches the server.
+                var start = new ProcessStartInfo("bash", "start.sh --server " + g.Server.BaseUrl)
+                    { WorkingDirectory = Root(), RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+                start.Environment["PLAYERPREFS_PATH"] = g.PrefsPath;
+                start.Environment["CLIENT_LOG"] = g.PrefsPath + ".log";
+                string output;
+                using (var p = Process.Start(start))
+                {
+                    p.StandardInput.Write("slide speed 1\nwait 12\nclick fold\nwait 3\nquit\n");
+                    p.StandardInput.Close();
+                    var err = p.StandardError.ReadToEndAsync();
+                    output = p.StandardOutput.ReadToEnd();
+                    Assert.True(p.WaitForExit(120000), "the start did not end");
+                    Assert.True(p.ExitCode == 0, output + err.Result);
+                }
+                Assert.DoesNotContain("Login", output);
+                Assert.Contains("Hand 3 of 10", output);
+                Assert.Contains("clicked [button: Fold]", output);
+                Assert.StartsWith("2-", (string)g.Sent("fold")["time"]);
                 Assert.Single(g.Player.matches);
-                g.AssertNoErrors();
             }
         }
+
+        // The checkout (this file's folder's parent).
+        static string Root([CallerFilePath] string here = "") { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", "..")); }
 
         [Fact]
         public void LeavingAMatchForTheLobby()
