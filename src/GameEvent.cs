@@ -60,7 +60,7 @@ public class GameEvent
             Table.i.cycleTrash.Add(canvas);
             var chip = canvas.transform.Find("Chip").GetComponent<Image>();
             Templates.SizeImage(chip, Config.betChipSize);
-            new Positioner(Table.i.ChipPos(player.chairNum), 0f).Set(chip.transform);
+            new Positioner(Config.potSpritePos, 0f).Set(chip.transform);
 
             // Set up runner tree.
             var tree = new HCRunSerial("Pull Chips Serial Tree");

@@ -11,7 +11,7 @@ public class HCActionRotateBy : HCActionTweenDelegate
     {
         RectTransform rt= (o as Component).gameObject.GetComponent<RectTransform>();
         float z = (float)v;
-        rt.Rotate(new Vector3(0, 0, z));
+        rt.rotation = Quaternion.Euler(0, 0, z);
     };
 
     protected static FromGetter getFromRotation = delegate(HCActionTweenDelegate a, object o)

@@ -46,7 +46,7 @@ namespace UnityEngine
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
         internal static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-        internal static Quaternion Euler(float ex, float ey, float ez)
+        public static Quaternion Euler(float ex, float ey, float ez)
         {
             Func<float, float> h = d => d * Mathf.Deg2Rad * 0.5f;
             var qx = new Quaternion((float)Math.Sin(h(ex)), 0, 0, (float)Math.Cos(h(ex)));

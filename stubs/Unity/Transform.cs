@@ -15,9 +15,6 @@ namespace UnityEngine
 
         public Vector3 localScale { get; set; } = Vector3.one;
 
-        // DataBinder binds the name "scale" on Transform.
-        public Vector3 scale { get { return localScale; } set { localScale = value; } }
-
         public Transform parent { get { return parentTf; } set { SetParent(value, true); } }
 
         public Vector3 localEulerAngles
@@ -29,6 +26,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return parentTf == null ? localRotation : parentTf.rotation * localRotation; }
+            set { localRotation = parentTf == null ? value : Quaternion.Inverse(parentTf.rotation) * value; }
         }
 
         internal Vector3 lossyScale

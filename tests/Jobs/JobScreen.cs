@@ -81,11 +81,15 @@ namespace Jobs
             }
         }
 
+        // Runs after every frame, to look at what the table shows between screens (until Dispose).
+        public static Action EachFrame;
+
         // One frame; while the curtain is up (a reply is awaited) in real time, so that the curtain's
         // time-out counts real waiting.
         static void Frame()
         {
             EngineLoop.Step(1f / 30f);
+            if (EachFrame != null) EachFrame();
             Thread.Sleep(SceneMgr.curtainUp ? 33 : 1);
         }
 
@@ -173,6 +177,7 @@ namespace Jobs
 
         public void Dispose()
         {
+            EachFrame = null;
             Server.Stop();
             try { File.Delete(PrefsPath); } catch (IOException) { }
             Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsBefore);

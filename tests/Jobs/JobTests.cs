@@ -137,6 +137,13 @@ namespace Jobs
                 string table = g.StartMatch("practice 1");
                 Assert.Contains("Hand 1 of 10", table);
                 Assert.Contains("(Blind)", table);
+                var fromPot = new System.Collections.Generic.List<float>();   // of the chip that takes a pot to its winner
+                JobScreen.EachFrame = () => {
+                    GameObject pull = GameObject.Find("Chair 0 pull chips") ?? GameObject.Find("Chair 1 pull chips");
+                    if (pull == null) return;
+                    Vector3 chip = pull.transform.Find("Chip").localPosition;
+                    fromPot.Add(System.Math.Abs(chip.x - Config.potSpritePos.x) + System.Math.Abs(chip.y - Config.potSpritePos.y));
+                };
                 float speed = Table.i.playSpeed;
                 g.Do("slide speed 1");
                 Assert.True(Table.i.playSpeed > speed, "the speed slider did not speed up play");
@@ -148,7 +155,11 @@ namespace Jobs
                 g.Do("click confirm");
                 g.RunUntil(s => g.Sent("raise") != null, "the raise at the server");
                 Assert.Equal(60, (int)g.Sent("raise")["addlAmt"]);
-                g.RunUntil(s => s.Contains("[button: Fold]") || s.Contains("[button: Check]") || s.Contains("[button: Next Hand]"), "the next decision or the end of the hand");
+                // The hand played out: its winner takes the pot, the chip pulled from the pot to the winner's spot.
+                while (!g.RunUntil(s => s.Contains("[button: Fold]") || s.Contains("[button: Check]") || s.Contains("[button: Next Hand]"), "the next decision or the end of the hand").Contains("[button: Next Hand]"))
+                    g.Do(g.Screen.Contains("[button: Check]") ? "click check" : "click fold");
+                g.RunUntil(s => fromPot.Count > 0 && GameObject.Find("Chair 0 pull chips") == null && GameObject.Find("Chair 1 pull chips") == null, "the pot pulled to its winner");
+                Assert.True(fromPot[0] < fromPot[fromPot.Count - 1], "the won chips did not leave the pot");
 
                 // The next hand, and the opponent's side bet in the third.
                 g.PlayUntil("Hand 2 of 10");

@@ -55,6 +55,20 @@ public class AnimationTests
     }
 
     [Fact]
+    public void RotationsTurnToTheirAngleInsteadOfAddingUp()
+    {
+        var second = new HCDuration(1f);
+        ex.Add(new HCRunSerial("spin",
+            new HCActionRotate("to 90", 0f, 90f, second, HCEasing.Linear).Runner(image),
+            new HCActionRotateBy("by 30", 30f, second, HCEasing.Linear).Runner(image)));
+        ex.Run();
+        GameScene.Steps(5, 0.25f);
+        Assert.Equal(90f, image.transform.rotation.eulerAngles.z, 2);
+        GameScene.Steps(7, 0.25f);
+        Assert.Equal(120f, image.transform.rotation.eulerAngles.z, 2);
+    }
+
+    [Fact]
     public void PausedTimeDoesNotCountAndClearingDropsTheRest()
     {
         ex.Add(Fade(1f));
