@@ -369,10 +369,11 @@ public class DataBinder : BaseBehavior<FullInspector.FullSerializerSerializer> {
 		}
 	}
 	/// <summary>
-	/// The name is looked up as a single member name on Image. The dot is not treated as a path.
+	/// Shows the whole texture as the image's sprite.
 	/// </summary>
 	public class ImageSpriteTexture : Bind<Image, Texture2D> {
 		public ImageSpriteTexture() : base("sprite.texture") {
+			installFunc = (t, v) => t.sprite = Sprite.Create(v, new Rect(0, 0, v.width, v.height), Vector2.zero);
 		}
 	}
 	public class ImageColor : Bind<Image, Color> {
@@ -392,7 +393,7 @@ public class DataBinder : BaseBehavior<FullInspector.FullSerializerSerializer> {
 		}
 	}
 	public class TransformScale : Bind<Transform, Vector3> {
-		public TransformScale() : base("scale") {
+		public TransformScale() : base("localScale") {
 		}
 	}
 	public class TransformPosition : Bind<Transform, Vector3> {
@@ -634,7 +635,7 @@ public class DataBinder : BaseBehavior<FullInspector.FullSerializerSerializer> {
 		public TMProParagraphSpacing() : base("paragraphSpacing") {
 		}
 	}
-	public class TMProPreferredWidth : Bind<TextMeshProUGUI, float> {
+	public class TMProPreferredWidth : Bind<LayoutElement, float> {
 		public TMProPreferredWidth() : base("preferredWidth") {
 		}
 	}
@@ -947,27 +948,27 @@ public class DataBinder : BaseBehavior<FullInspector.FullSerializerSerializer> {
 		public GridLayoutChildAlign() {
 		}
 	}
-	public class GridLayoutFlexibleHeight : LayoutFlexibleHeight<GridLayoutGroup> {
+	public class GridLayoutFlexibleHeight : LayoutFlexibleHeight<LayoutElement> {
 		public GridLayoutFlexibleHeight() {
 		}
 	}
-	public class GridLayoutFlexibleWidth : LayoutFlexibleWidth<GridLayoutGroup> {
+	public class GridLayoutFlexibleWidth : LayoutFlexibleWidth<LayoutElement> {
 		public GridLayoutFlexibleWidth() {
 		}
 	}
-	public class GridLayoutMinHeight : LayoutMinHeight<GridLayoutGroup> {
+	public class GridLayoutMinHeight : LayoutMinHeight<LayoutElement> {
 		public GridLayoutMinHeight() {
 		}
 	}
-	public class GridLayoutMinWidth : LayoutMinWidth<GridLayoutGroup> {
+	public class GridLayoutMinWidth : LayoutMinWidth<LayoutElement> {
 		public GridLayoutMinWidth() {
 		}
 	}
-	public class GridLayoutPreferredHeight : LayoutPreferredHeight<GridLayoutGroup> {
+	public class GridLayoutPreferredHeight : LayoutPreferredHeight<LayoutElement> {
 		public GridLayoutPreferredHeight() {
 		}
 	}
-	public class GridLayoutPreferredWidth : LayoutPreferredWidth<GridLayoutGroup> {
+	public class GridLayoutPreferredWidth : LayoutPreferredWidth<LayoutElement> {
 		public GridLayoutPreferredWidth() {
 		}
 	}

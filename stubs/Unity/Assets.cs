@@ -2,7 +2,11 @@
 // available here). No art is loaded: assets are named placeholders.
 namespace UnityEngine
 {
-    public class Texture : Object { }
+    public class Texture : Object
+    {
+        public int width { get; internal set; }
+        public int height { get; internal set; }
+    }
 
     public class Texture2D : Texture
     {

@@ -18,7 +18,7 @@ namespace TMPro
         public bool enableWordWrapping = true, richText = true;
         public VertexGradient colorGradient;
         public Color faceColor = new Color(1f, 1f, 1f, 1f), outlineColor = new Color(0f, 0f, 0f, 1f);
-        public float outlineWidth, lineSpacing, paragraphSpacing, preferredWidth;
+        public float outlineWidth, lineSpacing, paragraphSpacing;
         public Vector4 margin, maskOffset;
         public int maxVisibleCharacters = 99999, maxVisibleLines = 99999;
         public TextOverflowModes OverflowMode;
