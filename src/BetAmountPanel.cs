@@ -90,7 +90,7 @@ public class BetAmountPanel : MonoBehaviour {
     }
 
     /// <summary>
-    /// Inverse of the cube mapping so the handle matches currBet; with min 10, max 90, curr 20 the
+    /// Inverse of the cube mapping so the handle matches currBet; with min 10, max 89, curr 20 the
     /// value is 0.5.
     /// </summary>
     protected void ForceSlider() {
@@ -100,7 +100,7 @@ public class BetAmountPanel : MonoBehaviour {
         float difference = max - min;
 
         if (difference > 0) {
-            float percent = (curr - min) / (max - min);
+            float percent = (curr - min) / (max - min + 1);
             float root = Mathf.Pow(percent, 1.0f / 3.0f);
             slider.value = root;
         } else {

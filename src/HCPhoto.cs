@@ -6,6 +6,6 @@ public class HCPhoto {
 	public PhotoElement photo { get; protected set; }
 
 	public HCPhoto(string name, Element parent, bool withFrame = true) {
-		photo = PhotoElement.Make("photoElement", parent, withFrame);
+		photo = PhotoElement.Make(name, parent, withFrame);
 	}
 }

@@ -28,8 +28,8 @@ public class MsgStoreForm : MessageForm
 
     public override void DoOkay()
     {
-        // Only a form reached from the new-match path starts a match on OK. Otherwise this calls
-        // base.DoCancel directly, leaving needCurtain and the curtain as they are.
+        // Only a form reached from the new-match path starts a match on OK. Otherwise OK cancels,
+        // which also clears needCurtain and lowers the curtain.
         if (bldr != null && !bldr.standalone) {
             SceneMgr.ShowCurtain();
             THS.i.StartCoroutine(
@@ -44,7 +44,7 @@ public class MsgStoreForm : MessageForm
                 )
             );
         } else {
-            base.DoCancel();
+            DoCancel();
         }
     }
 }

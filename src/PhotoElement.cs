@@ -9,6 +9,7 @@ public class PhotoElement : Element {
 	public static PhotoElement Make(string name, Element parent, bool withFrame = true) {
 		string photoElementName = withFrame ? "photoElement" : "photoElementNoFrame";
 		PhotoElement result = UIPrefabs.Make<PhotoElement>(photoElementName, parent.gameObject);
+		result.gameObject.name = name;
 		return result;
 	}
 

@@ -151,7 +151,7 @@ public class Player
         speechView.Hide();
         HideKnob();
         if (isAlive) ChangeState(PlayerState.virgin);
-        else playerImage.gameObject.SetActive(false);
+        else if (!isUser) playerImage.gameObject.SetActive(false);
     }
 
     protected void SetupAvatar()
@@ -378,7 +378,7 @@ public class Player
         if ( !endOfCycle && isAlive )
         {
             moneyView.Show();
-            nameText.gameObject.SetActive(true);
+            if ( nameText != null ) nameText.gameObject.SetActive(true);
         }
     }
 

@@ -42,6 +42,8 @@ public class WinnerPayoutMgr : MonoBehaviour
 
     public void Hide()
     {
+        if (payoutSound != null) payoutSound.Stop();
+        payoutSound = null;
         goldFountain.gameObject.SetActive(false);
         winCounter.gameObject.SetActive(false);
     }
@@ -57,6 +59,7 @@ public class WinnerPayoutMgr : MonoBehaviour
         // The fade clock restarts, so a new win cuts short any fade still under way.
         goldStoppedSince = 0;
 
+        if (payoutSound != null) payoutSound.Stop();
         if (User.userSettings.playSoundEffects)
             payoutSound = HCSound.Make("GoldPayout", SingletonViewBase<Table>.i.soundTrash, 0, true).Play();
         else

@@ -65,21 +65,21 @@ public class InterChipStatus : Interstitial
             } 
 		}
 		
-		// The user's row opens a white color tag. Other rows have no opening tag but still end
-		// with a closing one.
+		// The user's row is wrapped in a white color tag. Other rows have no tag.
 		foreach (ChipStatus status in statuses) {
 			
 			Element row = new HCRow("Inter Chip Status Row", container, false).row
 				.Configure(Configurations.compactVerticalPaddingSpacing);
 			
 			string colorString = status.isUser ? "<color=white>" : string.Empty;
+			string closeString = status.isUser ? "</color>" : string.Empty;
 			
 			string s;
 			// Elimination series rank by current stack, while others rank by signed net result.
 			if (chipElim) {
-				s = colorString + "#" + status.place.ToString() + " " + status.name + " With " + Utils.FormatPositiveNumber(status.currStack) + " In Chips</color>";
+				s = colorString + "#" + status.place.ToString() + " " + status.name + " With " + Utils.FormatPositiveNumber(status.currStack) + " In Chips" + closeString;
 			} else {
-				s = colorString + "#" + status.place.ToString() + " " + status.name + " With " + Utils.FormatWithSign(status.netStack) + " Net</color>";
+				s = colorString + "#" + status.place.ToString() + " " + status.name + " With " + Utils.FormatWithSign(status.netStack) + " Net" + closeString;
 			}
 	
 	        new HCText("Status", row, s, 300).text
@@ -110,12 +110,10 @@ public class InterEliminationFinished : Interstitial
 		string openFontTag = userPayout > 0 || userPlace == 1 ? "<size=150%><color=white>" : String.Empty;
 		string closeFontTag = userPayout > 0 || userPlace == 1 ? "</color></size>" : String.Empty;
 		
-		// The closing tags are added only on the payout branch, so a first place with no payout
-		// leaves its opening tags unclosed in the string.
 		string s = openFontTag + "You Finished In " + userPlaceStr +  " Place" +
 					(userPayout > 0 ? "\n\nYour Payout: " + Utils.FormatPositiveNumber(userPayout) +
 									  " Gold Coins" + closeFontTag + "\n\n" :
-					 "\n\n");
+					 closeFontTag + "\n\n");
 		
         new HCText("Finished Msg", row, s, 300).text
 			.Configure(Configurations.textAlignCenter);
@@ -242,7 +240,7 @@ public class InterMatchFinished : Interstitial
 			string s = openFontTag + "You Finished In " + userPlaceStr +  " Place" +
 						(userPayout > 0 ? "\n\nYour Payout: " + Utils.FormatPositiveNumber(userPayout) +
 										  " Gold Coins" + closeFontTag + "\n\n" :
-						 "\n\n");
+						 closeFontTag + "\n\n");
 			
 	        new HCText("Finished Msg", row, s, 300).text
 				.Configure(Configurations.textAlignCenter);
