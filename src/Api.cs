@@ -9,7 +9,8 @@ public class Api
 {
 
     /// <summary>
-    /// This callback is invoked upon receipt of a successful (non-error) response
+    /// This callback is invoked upon receipt of a successful (non-error) response, or of an
+    /// untyped one (result code -2) that the caller reads itself
     /// </summary>
     public delegate void SuccessHdlr(string js);
 
@@ -107,8 +108,9 @@ public class Api
                 {
                     case -2:
                         // it can't be processed as a standard API result; the caller must
-                        // do that in the success block below.
+                        // do that in its success block.
                         Log.Debug("Debugging an untyped failure in API call");
+                        success(www.text);
                         break;
                     case -1:
                         // it's an API failure condition that returns an ErrResult
@@ -118,6 +120,9 @@ public class Api
                         break;
                     case 0:
                         success(www.text);
+                        break;
+                    default:
+                        failure(networkErr);
                         break;
                 }
                 return;

@@ -78,6 +78,18 @@ public class ApiResultTests : IDisposable
         Assert.Equal(7, err.resultBody[0].errCode);
     }
 
+    [Theory]
+    [InlineData(-2, true)]    // untyped: the caller reads it in its success handler
+    [InlineData(5, false)]    // a code that Api does not know
+    public void OtherResultCodesReachAHandlerToo(int code, bool toSuccess)
+    {
+        reply = "{\"resultCode\": " + code + "}";
+        string got = null; ErrResult err = null;
+        Login(server, js => got = js, e => err = e, () => got != null || err != null);
+        if (toSuccess) Assert.Equal(reply, got);
+        else Assert.Same(Api.networkErr, err);
+    }
+
     [Fact]
     public void UnreachableServerGivesTheNetworkError()
     {
