@@ -163,8 +163,9 @@ public class Api
     public static IEnumerator Login(string email, string password,
         Api.SuccessHdlr success, Api.FailureHdlr failure = null)
     {
-        string content = string.Format(@"{{ ""email"": ""{0}"", ""pwd"": ""{1}"" }}", email, password);
-        byte[] postBytes = System.Text.Encoding.ASCII.GetBytes(content);
+        string content = string.Format(@"{{ ""email"": {0}, ""pwd"": {1} }}", JsonWriter.Serialize(email),
+            JsonWriter.Serialize(password));
+        byte[] postBytes = System.Text.Encoding.UTF8.GetBytes(content);
 
         long sent = Utils.NowMillis();
         WWW www = new WWW(string.Format(Config.serverAddress + "/ws/1/login?{0}", VersionUrl()),
@@ -179,7 +180,7 @@ public class Api
     {
         string content = string.Format(@"{{ ""fbId"": ""{0}"", ""firstName"": ""{1}"",  ""lastName"": ""{2}"", ""gender"": ""{3}"" }}",
             fbId, firstName, lastName, gender);
-        byte[] postBytes = System.Text.Encoding.ASCII.GetBytes(content);
+        byte[] postBytes = System.Text.Encoding.UTF8.GetBytes(content);
 
         long sent = Utils.NowMillis();
         WWW www = new WWW(string.Format(Config.serverAddress + "/ws/1/facebookLogin?game=hc&{0}&{1}", User.GetTokenUrl(),
@@ -475,9 +476,9 @@ public class Api
     public static IEnumerator Congratulate(string forUserId, int supportForTeamId, string msg, string aboutMsgId, 
         Api.SuccessHdlr success, Api.FailureHdlr failure = null)
     {
-        string content = string.Format(@"{{ ""forUserId"": ""{0}"", ""supportForTeamId"" : {1}, ""msg"": ""{2}"", ""aboutMsgId"": ""{3}"" }}",
-                forUserId, supportForTeamId, msg, aboutMsgId);
-        byte[] postBytes = System.Text.Encoding.ASCII.GetBytes(content);
+        string content = string.Format(@"{{ ""forUserId"": ""{0}"", ""supportForTeamId"" : {1}, ""msg"": {2}, ""aboutMsgId"": ""{3}"" }}",
+                forUserId, supportForTeamId, JsonWriter.Serialize(msg), aboutMsgId);
+        byte[] postBytes = System.Text.Encoding.UTF8.GetBytes(content);
 
         long sent = Utils.NowMillis();
         WWW www = new WWW(string.Format(Config.serverAddress + "/ws/1/congratulate?game=hc&{0}&{1}",

@@ -151,7 +151,7 @@ namespace ServerStandIn
             return Ok(new JObject { ["code"] = 0, ["msgJson"] = builder.ToString(Formatting.None), ["interSets"] = new JArray() });
         }
 
-        /// <summary>The client writes its bodies by hand (names and messages are not escaped), so a
+        /// <summary>The client writes its bodies by hand (not every value is escaped), so a
         /// body that is not JSON is read as an empty object.</summary>
         static JObject Parse(string body)
         {

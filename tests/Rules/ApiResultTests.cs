@@ -1,9 +1,11 @@
 // Api's handling of the server's replies: each reply reaches the handler its result code calls for.
 using System;
+using System.Collections;
 using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -88,6 +90,24 @@ public class ApiResultTests : IDisposable
         Login(server, js => got = js, e => err = e, () => got != null || err != null);
         if (toSuccess) Assert.Equal(reply, got);
         else Assert.Same(Api.networkErr, err);
+    }
+
+    // Runs the call against this test's server; the body it sent, read as JSON.
+    JObject Sent(IEnumerator call)
+    {
+        GameScene.LoadConfig(server);
+        requestBody = null;
+        new GameObject("host").AddComponent<Host>().StartCoroutine(call);
+        GameScene.StepUntil(() => requestBody != null);
+        return JObject.Parse(requestBody);
+    }
+
+    [Fact]
+    public void RequestBodiesCarryTheValuesAsGiven()
+    {
+        Assert.Equal("pa\"ss\\word", (string)Sent(Api.Login("a@b.example", "pa\"ss\\word", Api.nullSuccess))["pwd"]);
+        Assert.Equal("Way to go, \"Doc\"!", (string)Sent(Api.Congratulate("9", 1, "Way to go, \"Doc\"!", "m1", Api.nullSuccess))["msg"]);
+        Assert.Equal("José", (string)Sent(Api.FacebookLogin("7", "José", "Ünal", "", Api.nullSuccess))["firstName"]);
     }
 
     [Fact]
