@@ -603,7 +603,7 @@ public class Api
     public static IEnumerator Broadcast(int action, string seriesId, string playerId, int cycleNum,
             string comment, Api.SuccessHdlr success, Api.FailureHdlr failure = null)
     {
-        string content = string.Format(@"{{ ""action"": {0}, ""seriesId"" : {1}, ""playerId"" : ""{2}"", ""cycleNum"": {3}, ""comment"": ""{4}"" }}",
+        string content = string.Format(@"{{ ""action"": {0}, ""seriesId"" : ""{1}"", ""playerId"" : ""{2}"", ""cycleNum"": {3}, ""comment"": ""{4}"" }}",
                 action, seriesId, playerId, cycleNum, comment);
         byte[] postBytes = System.Text.Encoding.ASCII.GetBytes(content);
 

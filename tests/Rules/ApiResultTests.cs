@@ -108,6 +108,7 @@ public class ApiResultTests : IDisposable
         Assert.Equal("pa\"ss\\word", (string)Sent(Api.Login("a@b.example", "pa\"ss\\word", Api.nullSuccess))["pwd"]);
         Assert.Equal("Way to go, \"Doc\"!", (string)Sent(Api.Congratulate("9", 1, "Way to go, \"Doc\"!", "m1", Api.nullSuccess))["msg"]);
         Assert.Equal("José", (string)Sent(Api.FacebookLogin("7", "José", "Ünal", "", Api.nullSuccess))["firstName"]);
+        Assert.Equal("s1", (string)Sent(Api.Broadcast(1, "s1", "p1", 0, "Nice hand", Api.nullSuccess))["seriesId"]);
     }
 
     [Fact]
