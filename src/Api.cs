@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Text;
+using System.Globalization;
 using JsonFx.Json;
 
 public class Api
@@ -256,7 +257,7 @@ public class Api
         bool emotions, bool effects, bool chatter, bool sound, bool crowd, float volume,
         Api.SuccessHdlr success, Api.FailureHdlr failure = null)
     {
-        string content = string.Format(
+        string content = string.Format(CultureInfo.InvariantCulture,
 @"{{ ""movement"": {0}, ""speech"": {1}, ""peek"": {2}, ""guess"": {3}, ""split"": {4}, ""side"": {5}, ""emotions"": {6}, ""effects"": {7}, ""chatter"": {8}, ""sound"": {9}, ""crowd"": {10}, 
 ""volume"": {11:g} }}", mvmt.ToString().ToLower(), speech.ToString().ToLower(), peek.ToString().ToLower(),
         guess.ToString().ToLower(), split.ToString().ToLower(), side.ToString().ToLower(),
@@ -318,7 +319,7 @@ public class Api
             Log.ErrorServer("Error from OneSignal.GetIdsAvailable: " + e.Message);
         }
 
-        string content = string.Format(@"{{ ""matchTypeId"": {0}, ""price"": {1}, ""seriesId"": ""{2}"", ""casinoFee"": {3}, ""casinoPct"": {4} }}",
+        string content = string.Format(CultureInfo.InvariantCulture, @"{{ ""matchTypeId"": {0}, ""price"": {1}, ""seriesId"": ""{2}"", ""casinoFee"": {3}, ""casinoPct"": {4} }}",
             matchType, price, seriesId, casinoFee, casinoPct);
         byte[] postBytes = System.Text.Encoding.ASCII.GetBytes(content);
 

@@ -1,6 +1,7 @@
 // Api's handling of the server's replies: each reply reaches the handler its result code calls for.
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -109,6 +110,20 @@ public class ApiResultTests : IDisposable
         Assert.Equal("Way to go, \"Doc\"!", (string)Sent(Api.Congratulate("9", 1, "Way to go, \"Doc\"!", "m1", Api.nullSuccess))["msg"]);
         Assert.Equal("José", (string)Sent(Api.FacebookLogin("7", "José", "Ünal", "", Api.nullSuccess))["firstName"]);
         Assert.Equal("s1", (string)Sent(Api.Broadcast(1, "s1", "p1", 0, "Nice hand", Api.nullSuccess))["seriesId"]);
+    }
+
+    [Fact]
+    public void DecimalsAreSentWithAPointInACommaCulture()
+    {
+        CultureInfo before = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(0.5, (double)Sent(Api.ApplySettings(true, true, true, true, true, true, true, true, true, true, true,
+                0.5f, Api.nullSuccess))["volume"]);
+            Assert.Equal(0.1, (double)Sent(Api.NewMatch(4, 100, "s1", 5, 0.1f, Api.nullSuccess))["casinoPct"], 6);
+        }
+        finally { CultureInfo.CurrentCulture = before; }
     }
 
     [Fact]
