@@ -15,14 +15,12 @@ public class DispatcherFB : Singleton<DispatcherFB> {
 
     public IEnumerator Recruit() {
 
-        // Waits in half-second steps, but it only counts Time.deltaTime for the frame at each
-        // step. The real wait can therefore run much longer than recruitWaitSeconds before giving
-        // up.
+        // Waits in half-second steps, up to recruitWaitSeconds, for the launcher to be Ready.
         float beginTime = 0;
         yield return new WaitForSeconds(0.5F);
 
         while (!Config.onEditor && !THS.i.launcher.CurrStateIs(LaunchStates.Ready)) {
-            beginTime += Time.deltaTime;
+            beginTime += .5F;
             if (beginTime < Config.recruitWaitSeconds) {
                 yield return new WaitForSeconds(.5F);
             } else {
@@ -92,7 +90,7 @@ public class DispatcherFB : Singleton<DispatcherFB> {
         // Unlike the other flows this wait also applies in the editor, so the launcher has to
         // reach Ready there as well.
         while (!THS.i.launcher.CurrStateIs(LaunchStates.Ready)) {
-            loginStartTime += Time.deltaTime;
+            loginStartTime += .5F;
             if (loginStartTime < Config.recruitWaitSeconds) {
                 yield return new WaitForSeconds(.5F);
             } else {
@@ -166,7 +164,7 @@ public class DispatcherFB : Singleton<DispatcherFB> {
         yield return new WaitForSeconds(0.5F);
 
         while (!Config.onEditor && !THS.i.launcher.CurrStateIs(LaunchStates.Ready)) {
-            shareBeginTime += Time.deltaTime;
+            shareBeginTime += .5F;
             if (shareBeginTime < Config.recruitWaitSeconds) {
                 yield return new WaitForSeconds(.5F);
             } else {
@@ -218,7 +216,7 @@ public class DispatcherFB : Singleton<DispatcherFB> {
         yield return new WaitForSeconds(0.5F);
 
         while (!Config.onEditor && !THS.i.launcher.CurrStateIs(LaunchStates.Ready)) {
-            beginTime += Time.deltaTime;
+            beginTime += .5F;
             if (beginTime < Config.recruitWaitSeconds) {
                 yield return new WaitForSeconds(.5F);
             } else {
