@@ -85,6 +85,7 @@ public class Api
             // This call is tossed because it was initiated before the last cancellation
             // The condition doesn't mean the response is bad; we just don't want to let
             // this result goof up the current situation.
+            www.Dispose();
             return;
         }
 
