@@ -54,8 +54,9 @@ public class PhotoSet {
 							List<PhotoHdlr> hdlrs = null;
 							if (requestedPhotos.TryGetValue(fbId, out hdlrs)) { foreach(PhotoHdlr hdlr in hdlrs) { hdlr(fbId, newSprite); } }
 						}
-						catch (Exception e) { if (e.Message != string.Empty) { } }
+						catch (Exception e) { Log.Debug("Could not make the photo for " + fbId + ": " + e.Message); }
 					}
+					loader.Dispose();
 					requestedPhotos.Remove(fbId);
 				}
 				else { Log.Debug("Received silhouette photo for " + fbId); }
