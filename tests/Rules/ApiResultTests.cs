@@ -1,4 +1,5 @@
-// Api's handling of the server's replies: each reply reaches the handler its result code calls for.
+// Api's handling of the server's replies (each reply reaches the handler its result code calls for) and
+// the request bodies it sends (valid JSON carrying the values as given).
 using System;
 using System.Collections;
 using System.Globalization;
