@@ -71,7 +71,7 @@ namespace UnityEngine
             if (worldPositionStays)
             {
                 position = pos;
-                localRotation = p == null ? rot : Quaternion.Inverse(p.rotation) * rot;
+                rotation = rot;
                 Vector3 ps = p == null ? Vector3.one : p.lossyScale;
                 localScale = new Vector3(ps.x == 0 ? 0 : sc.x / ps.x, ps.y == 0 ? 0 : sc.y / ps.y, ps.z == 0 ? 0 : sc.z / ps.z);
             }

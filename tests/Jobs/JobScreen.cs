@@ -6,6 +6,8 @@ using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using Newtonsoft.Json.Linq;
@@ -79,6 +81,19 @@ namespace Jobs
                 }
                 Frame();
             }
+        }
+
+        // Runs the steps while the server's port takes calls and never answers; then the server answers
+        // there again.
+        public void WhileServerSilent(Action steps)
+        {
+            int port = Server.Port;
+            Server.Stop();
+            var silent = new TcpListener(IPAddress.Loopback, port);
+            silent.Start();
+            try { steps(); }
+            finally { silent.Stop(); }
+            Server.Start(port);
         }
 
         // Runs after every frame, to look at what the table shows between screens (until Dispose).

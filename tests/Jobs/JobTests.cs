@@ -3,8 +3,6 @@
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using ServerStandIn;
@@ -258,18 +256,11 @@ namespace Jobs
             using (var g = new JobScreen())
             {
                 g.RunUntil("[button: New Match]");
-                int port = g.Server.Port;
-                g.Server.Stop();
-                var silent = new TcpListener(IPAddress.Loopback, port);   // takes the call and never answers
-                silent.Start();
-                try
-                {
+                g.WhileServerSilent(() => {
                     g.Build();   // a second start, with the kept player
                     g.Do("wait " + (Config.revealCurtainSeconds + 1));
                     g.RunUntil("not getting a response from our servers");
-                }
-                finally { silent.Stop(); }
-                g.Server.Start(port);
+                });
                 Thread.Sleep(500);   // the message is read: replies to calls sent just after the time-out are dropped
                 g.Do("click done");
                 g.RunUntil("[button: New Match]");
@@ -368,12 +359,7 @@ namespace Jobs
             using (var g = new JobScreen())
             {
                 g.RunUntil("[button: Refresh Lobby]");
-                int port = g.Server.Port;
-                g.Server.Stop();
-                var silent = new TcpListener(IPAddress.Loopback, port);   // takes the call and never answers
-                silent.Start();
-                try
-                {
+                g.WhileServerSilent(() => {
                     g.Do("click refresh lobby");
                     Assert.Contains("Loading...", g.Screen);
                     g.Do("wait " + Config.stillWorkingCurtainSeconds);
@@ -384,9 +370,7 @@ namespace Jobs
                     string message = g.RunUntil("System Message");
                     Assert.Contains("not getting a response from our servers", message);
                     Assert.DoesNotContain("Loading...", message);
-                }
-                finally { silent.Stop(); }
-                g.Server.Start(port);
+                });
                 g.Do("click done");
                 g.RunUntil(s => s.Contains("[button: Refresh Lobby]") && !s.Contains("System Message"), "the lobby again");
                 g.AssertNoErrors();
