@@ -58,13 +58,13 @@ public abstract class MessageFormBuilderHC<T> : MessageFormBuilder where T : Mes
       Configurations.anchorInParent(new Vector2(0.95f, 0.1f))
     });
 
-    var scrollReel = new HCRow("Title Row", formElement, true).row.Configure(new string[]{
+    var titleRow = new HCRow("Title Row", formElement, true).row.Configure(new string[]{
       Constants.titlePanelImage
     }).Configure(new List<Configer>[]{
       Configurations.tallHorizontalPadding
     });
 
-    titleTextElement = (TextElement)new HCText("Title Text", scrollReel, title, 300).text.Configure(new string[]{
+    titleTextElement = (TextElement)new HCText("Title Text", titleRow, title, 300).text.Configure(new string[]{
       "formTextTitleFont"
     }).Configure(new List<Configer>[]{
       Configurations.enableWordWrapping,
