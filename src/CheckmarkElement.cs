@@ -10,12 +10,12 @@ public class CheckmarkElement : Element {
     public static CheckmarkElement Make(string name, Element parent) {
         // Requires a "checkmarkElement" prefab carrying a CheckmarkElement component. The Toggle
         // can sit on any child.
-        CheckmarkElement toggle = UIPrefabs.Make<CheckmarkElement>("checkmarkElement", parent.gameObject);
+        CheckmarkElement checkmark = UIPrefabs.Make<CheckmarkElement>("checkmarkElement", parent.gameObject);
 
-        toggle.gameObject.name = name;
+        checkmark.gameObject.name = name;
 
-        toggle.toggle = toggle.GetComponentInChildren<Toggle>();
+        checkmark.toggle = checkmark.GetComponentInChildren<Toggle>();
 
-        return toggle;
+        return checkmark;
     }
 }
