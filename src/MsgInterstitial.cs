@@ -22,33 +22,33 @@ public class MsgInterstitial : MessageFormBuilderHC<MsgInterstitialForm> {
       return null;
     }
     try {
-      var look = sets[pass];
+      var interstitialSet = sets[pass];
       bool last = pass >= sets.Length - 1;
       // Records the series player so later replay lookups use this player's id.
       User.lastRealHandId.playerId = seriesPlayer.id;
 
-      var listElement = BuildBase("Interstitial", look.title).Configure(new List<Configer>[]{
+      var listElement = BuildBase("Interstitial", interstitialSet.title).Configure(new List<Configer>[]{
         Configurations.noVerticalPaddingSpacing
       });
       
       bool facebookPhase = false;
       bool hiddenCamPhase = false;
       // A message that fails its cast or its rendering is skipped so the other rows still show.
-      foreach(var look2 in look.chunks) {
-        foreach(var msg in look2.msgs) {
+      foreach(var chunk in interstitialSet.chunks) {
+        foreach(var msg in chunk.msgs) {
           try {
-            var look3 = (Interstitial)msg;
-            if(look3.Id() == 2) {
+            var interstitial = (Interstitial)msg;
+            if(interstitial.Id() == 2) {
               facebookPhase = true;
             }
-            if(look3.Id() == 3) {
+            if(interstitial.Id() == 3) {
               hiddenCamPhase = true;
             }
 
             var listRow = AddListRow("Interstitial Row");
             // The id checks run before rendering, so a message that fails to render still sets its
             // phase flag.
-            look3.ExtendForm<MsgInterstitialForm>(this, listRow);
+            interstitial.ExtendForm<MsgInterstitialForm>(this, listRow);
           }
           catch(Exception) {}
         }
