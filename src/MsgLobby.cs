@@ -30,8 +30,8 @@ public class MsgLobby : MessageFormBuilderHC<MessageForm> {
 					"formTextMajorFont"
 				});
 			
-				foreach(var look in invites) {
-					look.BuildMatchListing<MessageForm>(this, new HCRow("Invites Data", list, false).row);
+				foreach(var invite in invites) {
+					invite.BuildMatchListing<MessageForm>(this, new HCRow("Invites Data", list, false).row);
 				}
 			}
 			if(currentBonusRecaps.Length > 0) {
@@ -39,8 +39,8 @@ public class MsgLobby : MessageFormBuilderHC<MessageForm> {
 					"formTextMajorFont"
 				});
 			
-				foreach(var look in currentBonusRecaps) {
-					look.BuildMatchListing<MessageForm>(this, new HCRow("Current Events Data", list, false).row);
+				foreach(var bonusRecap in currentBonusRecaps) {
+					bonusRecap.BuildMatchListing<MessageForm>(this, new HCRow("Current Events Data", list, false).row);
 				}
 			}
 			if(upcomingBonusRecaps.Length > 0) {
@@ -48,8 +48,8 @@ public class MsgLobby : MessageFormBuilderHC<MessageForm> {
 					"formTextMajorFont"
 				});
 			
-				foreach(var look in upcomingBonusRecaps) {
-					look.BuildMatchListing<MessageForm>(this, new HCRow("Upcoming Events Data", list, false).row);
+				foreach(var bonusRecap in upcomingBonusRecaps) {
+					bonusRecap.BuildMatchListing<MessageForm>(this, new HCRow("Upcoming Events Data", list, false).row);
 				}
 			}
 			if(openMatches.Length <= 0 && pastMatches.Length <= 0) {
