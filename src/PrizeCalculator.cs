@@ -84,8 +84,8 @@ public class PrizeCalculator : MonoBehaviour
     }
 	
 	protected void ReflectCurrBet(string prefix = "") {
-		var bonusPrize = form.bldr.matchType.NetPrize(betSize);
-        SetBetText(betSize, bonusPrize, prefix);
+		var prize = form.bldr.matchType.NetPrize(betSize);
+        SetBetText(betSize, prize, prefix);
         SetStatusText();
 	}
 
