@@ -70,7 +70,6 @@ public class DataBinding : BaseBehavior<FullSerializerSerializer>
         {
             foreach (var childValue in bindings)
             {
-                var found = false;
                 var pulledValue = dataGiver.Get(childValue.key);
                 // the null check is essential to allow values above to pass thru.
                 // the reason for this is that, for instance, within an inventory slot,
@@ -78,12 +77,11 @@ public class DataBinding : BaseBehavior<FullSerializerSerializer>
                 // application of the values at the particular slot, consider an empty slot,
                 // completely showing the results of the underlying asset, rather than surfacing
                 // up the empty slot data if none is provided.
-                if (!found && pulledValue != null)
+                if (pulledValue != null)
                 {
                     // Values are always installed on this binder's own object, not on the ancestor
                     // that supplied them.
                     childValue.installValue(pulledValue, gameObject);
-                    found = true;
                 }
             }
         }

@@ -31,16 +31,12 @@ public class MsgInterstitial : MessageFormBuilderHC<MsgInterstitialForm> {
         Configurations.noVerticalPaddingSpacing
       });
       
-      bool facebookPhase = false;
       bool hiddenCamPhase = false;
       // A message that fails its cast or its rendering is skipped so the other rows still show.
       foreach(var chunk in interstitialSet.chunks) {
         foreach(var msg in chunk.msgs) {
           try {
             var interstitial = (Interstitial)msg;
-            if(interstitial.Id() == 2) {
-              facebookPhase = true;
-            }
             if(interstitial.Id() == 3) {
               hiddenCamPhase = true;
             }

@@ -16,7 +16,6 @@ public class SelectorRow {
 	public SelectorRow(string name, Element parent, ToggleGroup group, string titleMsg, string textMsg, string footnoteMsg) {
 		// Vertical stack in the toggle row so the three texts sit together to the side of the
 		// toggle.
-		Vector3 textInset = new Vector3(2, 2, 1);
 		selector = (SelectorElement)new HCSelector(name, parent, group).selector.
 			Configure(new List<Configer>[] {
 				Configurations.normalHorizontalPaddingSpacing,
