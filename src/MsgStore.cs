@@ -32,7 +32,7 @@ public class MsgStore : MessageFormBuilderHC<MsgStoreForm> {
 	}
 	
 	public static void MakeStandaloneStore() {
-		MessageForm.AddMsg(4, StandaloneJson());
+		MessageForm.AddMsg((int)MessageType.store, StandaloneJson());
 	}
 
 	protected MessageForm MakeGoldMessageForm() {

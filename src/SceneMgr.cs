@@ -164,14 +164,14 @@ public class SceneMgr : Singleton<SceneMgr> {
     }
 
     /// <summary>
-    /// Popping an empty stack shows a message of type 8 instead of revealing anything.
+    /// Popping an empty stack shows the main menu instead of revealing anything.
     /// </summary>
     public static void RemoveOverlay() {
         Viewable v = overlays.Count > 0 ? overlays.Pop() : null;
         if (v != null) {
             v.Remove();
             SingletonViewBase<THS>.i.StartCoroutine(RevealNextThreaded());
-        } else MessageForm.ShowMessageOfType(8, "{}", null, false);
+        } else MessageForm.ShowMessageOfType((int)MessageType.mainMenu, "{}", null, false);
     }
 
     public static void RemoveAllOverlays() {
