@@ -31,7 +31,7 @@ public class Dispatcher : Singleton<Dispatcher> {
 
 
     /// <summary>
-    /// Overlay mode queues message type 8 through AddMsg; otherwise it is shown directly with
+    /// Overlay mode queues the main menu through AddMsg; otherwise it is shown directly with
     /// ShowMessageOfType.
     /// </summary>
     public void MainMenu(bool asOverlay=false)
@@ -40,9 +40,9 @@ public class Dispatcher : Singleton<Dispatcher> {
             return;
 
         if (asOverlay)
-            MessageForm.AddMsg(8, "{}");
+            MessageForm.AddMsg((int)MessageType.mainMenu, "{}");
         else
-            MessageForm.ShowMessageOfType(8, "{}");
+            MessageForm.ShowMessageOfType((int)MessageType.mainMenu, "{}");
     }
 
     /// <summary>
@@ -116,14 +116,14 @@ public class Dispatcher : Singleton<Dispatcher> {
     }
 
     /// <summary>
-    /// Shows no curtain and makes no server call; it only queues message type 28.
+    /// Shows no curtain and makes no server call; it only queues the statuses form.
     /// </summary>
     public void Statuses()
     {
         if (SceneMgr.curtainUp) {
             return;
         }
-        MessageForm.AddMsg(28, "{}");
+        MessageForm.AddMsg((int)MessageType.statuses, "{}");
     }
 	
     public void NewMatch()
@@ -267,6 +267,6 @@ public class Dispatcher : Singleton<Dispatcher> {
         if (SceneMgr.curtainUp || msg == string.Empty)
             return;
 
-        MessageForm.ShowMessageOfType(1, String.Format("{{\"msg\":\"{0}\", \"title\":\"{1}\"}}", msg, title));
+        MessageForm.ShowMessageOfType((int)MessageType.basic, String.Format("{{\"msg\":\"{0}\", \"title\":\"{1}\"}}", msg, title));
     }
 }

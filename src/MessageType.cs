@@ -1,6 +1,6 @@
 /// <summary>
-/// The ids of the message forms that MessageForm builds (MessageForm.GetBuilder). Bare numbers in
-/// the files use the same ids: 1 a text message, 4 the store, 8 the main menu, 28 the statuses.
+/// The ids of the message forms that MessageForm builds (MessageForm.GetBuilder); ShowMessageOfType,
+/// AddMsg and ReplaceMsg take them as an int.
 /// </summary>
 public enum MessageType {
 	basic = 1,                  // MsgBasic
