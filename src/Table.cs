@@ -47,7 +47,6 @@ public class Table : SingletonViewBase<Table>, Viewable
 
 	public MoneyView potImage { get; protected set; }
 
-	static ActionDelegate aoc;
 	public Ellipse ell { get; protected set; } //the player ellipse
 
 	public bool dirty { get; set; }

@@ -254,7 +254,6 @@ namespace Jobs
             PrizeCalculator.setup = null;
             Table.speedDistortion = 0f;
             Table.foreignReplayDir = null;
-            Set(typeof(Table), "aoc", null);
             // The service stand-ins: no Facebook session or SDK start, no billing.
             Facebook.Unity.FB.LogOut();
             Set(typeof(Facebook.Unity.FB), "initCalled", false);
