@@ -24,7 +24,7 @@ public class GePlayerBet : GePlayerAct
         parallel.And(ShowDescription());
         parallel.And(Wait(Config.postBetDescriptionDur));
         // The result is unused; only the call itself happens.
-        int size = SingletonViewBase<Table>.i.BetSize(0, amount, player);
+        SingletonViewBase<Table>.i.BetSize(0, amount, player);
 
         return parallel;
     }

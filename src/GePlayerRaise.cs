@@ -26,7 +26,7 @@ public class GePlayerRaise : GePlayerAct
         parallel.And(ShowDescription());
         parallel.And(Wait(Config.postBetDescriptionDur));
         // The result is unused; only the call itself happens.
-        int size = SingletonViewBase<Table>.i.BetSize(baseAmt, addlAmt, player);
+        SingletonViewBase<Table>.i.BetSize(baseAmt, addlAmt, player);
 
         return parallel;
     }
