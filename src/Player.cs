@@ -312,12 +312,8 @@ public class Player
             bankrollPos = t.StackPos(chairNum);
             stackPos = t.ChipPos(chairNum);
         }
-        float bankrollNormal = ell.RadiansToBottomAngle(ell.NormalRadiansOfPoint(bankrollPos));
-        float stackNormal = ell.RadiansToBottomAngle(ell.NormalRadiansOfPoint(stackPos));
-        // These overwrite the normals just computed from the points. The seat's rotation sets the
-        // final angle.
-        bankrollNormal = ell.Rotation(chairNum) + (below ? 180 : 0);
-        stackNormal = ell.Rotation(chairNum);
+        float bankrollNormal = ell.Rotation(chairNum) + (below ? 180 : 0);
+        float stackNormal = ell.Rotation(chairNum);
         moneyView = new MoneyView(stack, new Positioner(stackPos, stackNormal), 
                                   new Positioner(bankrollPos, bankrollNormal), chairNum);
     }
