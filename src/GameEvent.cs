@@ -122,15 +122,12 @@ public class GameEvent
         var tree = new HCRunSerial("Deal Flop Serial Tree");
         for (int i = 0; i < boardCards.Length; i++)
         {
-            // A per-iteration copy of the index; the layout offset is computed right away, so it
-            // matters only if later code captures it in a closure.
-            int ii = i;
             var cardSprite = boardCards[i];
             var runner = new HCRunParallel("Deal Flop Parallel Tree");
             var endPos = Config.boardCardPos;
             // The flop takes slots 0 to 2 of the same spacing that DealTurn (slot 3) and DealRiver
             // (slot 4) use.
-            endPos.x += ii * (Config.cardSizeBoard.x + 5f);
+            endPos.x += i * (Config.cardSizeBoard.x + 5f);
             var move = new HCActionMove("Move Flop Card", endPos, Config.cardDealDur, HCEasing.Linear).Runner(cardSprite, 1);
             var spin = new HCActionRotate("Spin Flop Card", 0f, Config.cardDealDur, HCEasing.Linear).Runner(cardSprite, 1);
             var size = new HCActionSize("Grow Flop Card", Config.cardSizeBoard, Config.cardDealDur, HCEasing.Linear).Runner(cardSprite, 1);
@@ -151,11 +148,10 @@ public class GameEvent
         return tree;
     }
 
-    public HCRunnable DealTurn(Image boardCard)
+    public HCRunnable DealTurn(Image cardSprite)
     {
         var tree = new HCRunSerial("Deal Turn Serial Tree");
         var runner = new HCRunParallel("Deal Turn Parallel Tree");
-        var cardSprite = boardCard;
         var endPos = Config.boardCardPos;
         // Turn goes in slot 3, right after the three flop cards.
         endPos.x += 3f * (Config.cardSizeBoard.x + 5f);
@@ -172,11 +168,10 @@ public class GameEvent
         return tree;
     }
 
-    public HCRunnable DealRiver(Image boardCard)
+    public HCRunnable DealRiver(Image cardSprite)
     {
         var tree = new HCRunSerial("Deal Turn Serial Tree");
         var runner = new HCRunParallel("Deal River Parallel Tree");
-        var cardSprite = boardCard;
         var endPos = Config.boardCardPos;
         // River goes in slot 4, after the turn.
         endPos.x += 4f * (Config.cardSizeBoard.x + 5f);
