@@ -8,8 +8,8 @@ public class HCActionFadeLight : HCActionTweenDelegate
     protected static TweenOp tween = delegate(object o, object v)
     {
         Light light = o as Light;
-        float alpha = (float)v;
-        light.intensity = alpha;
+        float intensity = (float)v;
+        light.intensity = intensity;
     };
 
     protected static FromGetter getIntensity = delegate(HCActionTweenDelegate a, object o)
