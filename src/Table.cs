@@ -380,7 +380,7 @@ public class Table : SingletonViewBase<Table>, Viewable
 		}
 	}
 
-	public int InterIn()
+	public int HandsLeftInLevel()
 	{
 		if (latestCycle.lastHand)
 			return 0;
@@ -400,18 +400,18 @@ public class Table : SingletonViewBase<Table>, Viewable
 		if (SceneMgr.curtainUp) return;
 		HCExecutor.ClearAll();
 		frame.FreezeControls();
-		bool levelOver = (InterIn() <= 0);
+		bool levelOver = (HandsLeftInLevel() <= 0);
 
 		fromInterstitial = true;
 		CrowdChatter comment = currTimelineBundle.tl.chatter;
 		if (comment != null && comment.msg != string.Empty
 			&& (comment.isSideActionSummary || User.userSettings.showChatter))
 		{
-			HCRunSerial csv = new HCRunSerial("NextHandTransition Serial Tree");
+			HCRunSerial transitionTree = new HCRunSerial("NextHandTransition Serial Tree");
 			HCRunParallel dimTree = new HCRunParallel("Dim Spots Parallel Tree");
 			foreach (Player p in players)
 				dimTree.And(p.RunDimSpotlight(), p.RunHideHoleCards(), Clip.playerWaitingNoCards.GetRunnable(p));
-			csv.FollowedBy(dimTree,
+			transitionTree.FollowedBy(dimTree,
 				new HCActionDelegate("Show Chatter", delegate
 				{
 					// These clears run only after the dim animation, so the cards and action texts
@@ -426,18 +426,18 @@ public class Table : SingletonViewBase<Table>, Viewable
 			HCDuration displayDur = comment.isSideActionSummary
 				? Config.sideActionSummaryDisplayDur
 				: Config.chatterDisplayDur;
-			csv.FollowedBy(new HCActionWait("Wait", displayDur).runner);
+			transitionTree.FollowedBy(new HCActionWait("Wait", displayDur).runner);
 			// The server is asked for the between-levels screen when the level is over or an
 			// elimination series has finished. In every other case play goes straight to the next
 			// hand.
 			if (levelOver || (latestCycle.series.isElimination && latestCycle.seriesFinished))
-				csv.FollowedBy(new HCActionDelegate("Continue", delegate { SceneMgr.ShowCurtain(); SingletonViewBase<THS>.i.StartCoroutine(Api.Interstitial(
+				transitionTree.FollowedBy(new HCActionDelegate("Continue", delegate { SceneMgr.ShowCurtain(); SingletonViewBase<THS>.i.StartCoroutine(Api.Interstitial(
 					latestCycle.playerId, latestCycle.time,
 					Success.showInterstitial, Failure.pathsAfterDecisionAttempt)); }).runner);
 			else
-				csv.FollowedBy(new HCActionDelegate("Continue", delegate { Singleton<Dispatcher>.i.NextHand(); }).runner);
+				transitionTree.FollowedBy(new HCActionDelegate("Continue", delegate { Singleton<Dispatcher>.i.NextHand(); }).runner);
 
-			ex.Add(csv);
+			ex.Add(transitionTree);
 			ex.Run();
 		}
 		else
@@ -549,14 +549,14 @@ public class Table : SingletonViewBase<Table>, Viewable
 		// Existing Player objects are reused, keyed by chair. This assumes chair numbers below 10
 		// and the same set of occupied chairs as before, because a chair with no earlier player
 		// gives null here.
-		Player[] bc = new Player[10];
-		foreach (Player p in players) bc[p.chairNum] = p;
+		Player[] byChair = new Player[10];
+		foreach (Player p in players) byChair[p.chairNum] = p;
 		players = new Player[latestCycle.numPlayers];
 		for (int i = 0; i < players.Length; i++)
 		{
 			Occupant player = latestCycle.players[i];
 			string[] hole = latestCycle.hands[i].hole;
-			Player prev = bc[latestCycle.seatToChairMap[i].chair];
+			Player prev = byChair[latestCycle.seatToChairMap[i].chair];
 			prev.UpdateForNewCycle(player.seat
 				, player.cycleStartingStack, player.priorWinLoss
 				, new Card(hole[0]), new Card(hole[1]));
