@@ -11,7 +11,6 @@ using System.Collections.Generic;
 /// Ready and then handles errors and lower the curtain itself.
 /// </summary>
 public class DispatcherFB : Singleton<DispatcherFB> {
-    private static FacebookDelegate<IGraphResult> onComplete;
 
     public IEnumerator Recruit() {
 

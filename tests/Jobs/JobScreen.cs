@@ -243,7 +243,6 @@ namespace Jobs
             Set(typeof(DecisionMgr), "typePanel", null);
             Set(typeof(DecisionMgr), "amountPanel", null);
             Set(typeof(DecisionMgr), "rqst", null);
-            Set(typeof(DispatcherFB), "onComplete", null);
             ExceptionHandler.LobbySucceeded();
             ((System.Collections.IList)Get(typeof(HCExecutor), "executors")).Clear();
             HCSound.mute = false;
