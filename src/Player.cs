@@ -414,15 +414,15 @@ public class Player
     /// <summary>
     /// This builds the steps for a state change in order. The first step records the new state, and
     /// the rest run only on a real transition. The comparisons use playerState before that first
-    /// step runs, so the old state decides which branch is taken. Codes 4, 3, 1 and 2 each get
-    /// their own fade set. Any other code, or a repeat of the current state, only records the
-    /// state.
+    /// step runs, so the old state decides which branch is taken. Folded, showing, waiting and acting
+    /// each get their own fade set. Any other state, or a repeat of the current state, only records
+    /// the state.
     /// </summary>
     public HCRunnable[] GetStateChangeRunnables(PlayerState newState)
     {
         List<HCRunnable> tree = new List<HCRunnable>();
         tree.Add(new HCActionDelegate("Change State", () => { ChangeState(newState); }).runner);
-        if (newState.s == 4 && playerState.s != 4)
+        if (newState.s == PlayerState.folded.s && playerState.s != PlayerState.folded.s)
         {
             tree.Add(RunFadeStackOut());
             // Chair 0 has no name text, so the dim step is skipped for it.
@@ -431,21 +431,21 @@ public class Player
             if ( Table.i.frame.hiddenCamMode ) tree.Add(RunHideHiddenCamCards());
             tree.Add(RunDimSpotlight());
         }
-        else if (newState.s == 3 && playerState.s != 3)
+        else if (newState.s == PlayerState.showing.s && playerState.s != PlayerState.showing.s)
         {
             tree.Add(RunPlayerBright());
             tree.Add(RunBrightenSpotlight());
             if (isUser) tree.Add(RunCardsDim());
             if ( Table.i.frame.hiddenCamMode ) tree.Add(RunHideHiddenCamCards());
         }
-        else if (newState.s == 1 && playerState.s != 1)
+        else if (newState.s == PlayerState.waiting.s && playerState.s != PlayerState.waiting.s)
         {
             tree.Add(RunPlayerDim());
             tree.Add(RunDimSpotlight());
             if (isUser) tree.Add(RunCardsDim());
             if ( Table.i.frame.hiddenCamMode ) tree.Add(RunHideHiddenCamCards());
         }
-        else if (newState.s == 2 && playerState.s != 2)
+        else if (newState.s == PlayerState.acting.s && playerState.s != PlayerState.acting.s)
         {
             // The user has no avatar, so only the user's cards and spotlight brighten.
             if (isUser)
