@@ -157,7 +157,7 @@ public class GameEvent
         endPos.x += 3f * (Config.cardSizeBoard.x + 5f);
         var move = new HCActionMove("Move Turn Card", endPos, Config.cardDealDur, HCEasing.Linear).Runner(cardSprite, 1);
         var spin = new HCActionRotate("Spin Turn Card", 0f, Config.cardDealDur, HCEasing.Linear).Runner(cardSprite, 1);
-        var size = new HCActionSize("Grow Flop Card", Config.cardSizeBoard, Config.cardDealDur, HCEasing.Linear).Runner(cardSprite, 1);
+        var size = new HCActionSize("Grow Turn Card", Config.cardSizeBoard, Config.cardDealDur, HCEasing.Linear).Runner(cardSprite, 1);
         var vis = new HCActionFadeImage("Show Turn Card", 1f, Constants.minimalDuration, HCEasing.Linear).Runner(cardSprite, 1);
         runner.And(move, spin, size, vis);
         runner.And(PlaySound("DealTurn"));
@@ -170,14 +170,14 @@ public class GameEvent
 
     public HCRunnable DealRiver(Image cardSprite)
     {
-        var tree = new HCRunSerial("Deal Turn Serial Tree");
+        var tree = new HCRunSerial("Deal River Serial Tree");
         var runner = new HCRunParallel("Deal River Parallel Tree");
         var endPos = Config.boardCardPos;
         // River goes in slot 4, after the turn.
         endPos.x += 4f * (Config.cardSizeBoard.x + 5f);
         var move = new HCActionMove("Move River Card", endPos, Config.cardDealDur, HCEasing.Linear).Runner(cardSprite, 1);
         var spin = new HCActionRotate("Spin River Card", 0f, Config.cardDealDur, HCEasing.Linear).Runner(cardSprite, 1);
-        var size = new HCActionSize("Grow Flop Card", Config.cardSizeBoard, Config.cardDealDur, HCEasing.Linear).Runner(cardSprite, 1);
+        var size = new HCActionSize("Grow River Card", Config.cardSizeBoard, Config.cardDealDur, HCEasing.Linear).Runner(cardSprite, 1);
         var vis = new HCActionFadeImage("Show River Card", 1f, Constants.minimalDuration, HCEasing.Linear).Runner(cardSprite, 1);
         runner.And(move, spin, size, vis);
         runner.And(PlaySound("DealTurn"));
