@@ -7,7 +7,6 @@ using UnityEngine;
 public class HCText {
 
 	public TextElement text { get; protected set; }
-	protected bool mgrNeeded;
 
 	public HCText(string name, Element parent, string msg, int spriteSize = 300) {
 		text = TextElement.Make(name, parent, Utils.InsertSprites(msg, spriteSize));
